@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class triggerChest : MonoBehaviour
+{
+    public chestInGame blockScript;
+    public lineattackScript ScriptLine;
+    public missile ScriptMissile;
+
+    /// <summary>
+    /// Missiles damage the chest and are despawned on contact; laser lines damage without being
+    /// removed.
+    /// </summary>
+    public  virtual void OnTriggerEnter2D(Collider2D collision)
+    {
+        if (collision.gameObject.tag == "missile")
+        {
+            ScriptMissile = (missile)collision.gameObject.GetComponent("missile");
+            // HP is lowered before collisionBlock runs, so that method sees the new value and the
+            // hit amount.
+            blockScript.HP = blockScript.HP - ScriptMissile.dommage;
+            blockScript.collisionDommageValue = ScriptMissile.dommage;
+            blockScript.collisionBlock();
+            ScriptMissile.killIt();
+        }
+
+
+
+        if (collision.gameObject.tag == "line")
+        {
+            ScriptLine = (lineattackScript)collision.gameObject.GetComponent("lineattackScript");
+            blockScript.HP = blockScript.HP - ScriptLine.dommage;
+            blockScript.collisionDommageValue = ScriptLine.dommage;
+            blockScript.collisionBlock();
+        }
+
+    }
+}

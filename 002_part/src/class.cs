@@ -1,0 +1,362 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
+using System.Collections.Generic;
+using TMPro;
+using UnityScript.Lang;
+
+[System.Serializable]
+public class ObjInLigne {
+
+	public int HP;
+	public int position;
+	public string typeOf;
+	public bool asWall;
+
+	public ObjInLigne(string ParamtypeOf,
+						int ParamHP,
+						int Paramposition,
+						bool paramAsWall
+						) {
+		asWall = paramAsWall;
+		HP = ParamHP;
+		position = Paramposition;
+		typeOf = ParamtypeOf;
+	}
+
+	public virtual void debugIt() {
+	}
+}
+
+
+[System.Serializable]
+public class powerUp {
+
+	public string namePower;
+	public int cardAmount;
+	public int currentLevel;
+	public string PrefCardAmount;
+	public string PrefCurrentLevel;
+	public string PrefisInUse;
+	public string PrefisNew;
+	public bool isInChest;
+	public int tempCardamount = 0;
+	public int indexPower;
+	public int dommage;
+	public int dommageAfterUpdate;
+	public Sprite powerUpSprite;
+	public int inUse;
+	public int isNew;
+	public string rewardTitle;
+	public string rewardSubTitle;
+	public string Description;
+	public string typeOf;
+	public int addFloorCollision = 0;
+	public int unlockAt;
+	private float tempFloat;
+	private float tempAfterUpdate;
+	private float multiplier;
+
+
+
+	public powerUp(string newName, int cardAmountbase, int currentLevelbase, int indexBase) {
+
+		indexPower = indexBase;
+		namePower = newName;
+		cardAmount = cardAmountbase;
+		currentLevel = currentLevelbase;
+		// PlayerPrefs-style key names derive from namePower, so two power-ups with the same name
+		// share stored keys.
+		PrefCardAmount 		= "Pref"+namePower+"card";
+		PrefCurrentLevel 	= "Pref"+namePower+"Level";
+		PrefisNew 			= "Pref"+namePower+"isNew";
+		PrefisInUse 		= "Pref"+namePower+"isUse";
+		addFloorCollision = 0;
+
+		// Damage runs before the sprite loads, and both rely on namePower already being set.
+		calculateDommage();
+
+		updateSprites();
+	}
+
+
+	public virtual void updateSprites() {
+
+		// Sprite is loaded from a Resources file named exactly as namePower; with no match,
+		// as-cast gives null.
+		powerUpSprite = Resources.Load( namePower, typeof(Sprite)) as Sprite;
+	}
+
+	public virtual void calculateDommage() {
+
+		// Defaults to the raw name; any name other than F1-F4 or B1-B4 keeps multiplier at its
+		// last value (0 on a new object), so damage is 0.
+		rewardTitle = namePower;
+		addFloorCollision = 0;
+
+
+		//Front
+		if(namePower == "F1") {
+			rewardTitle = "HAMMER";
+			multiplier = 0.20f;
+			addFloorCollision = 0;
+			unlockAt = 6;
+			Description = "A strong front hamer who deal massive dommage to blocks.";
+		}
+		if(namePower == "F2") {
+			rewardTitle = "ION LASER";
+			multiplier = 0.3f;
+			addFloorCollision = 0;
+			unlockAt = 30;
+			Description = "Burn through blocks! <br> This laser will burn all blocks in its range.";
+		}
+		if(namePower == "F3") {
+			rewardTitle = "WALL DESTROYER";
+			multiplier = 0.4f;
+			addFloorCollision = 0;
+			unlockAt = 75;
+			Description = "Destroy any wall, and deal medium dommage to blocks.";
+		}
+		if(namePower == "F4") {
+			rewardTitle = "MINI BOMBS";
+			multiplier = 0.5f;
+			addFloorCollision = 0;
+			unlockAt = 150;
+
+			Description = "3 front stickys bombs, to make boom!";
+		}
+
+		//Back
+		if(namePower == "B1") {
+			rewardTitle = "BACK HAMMER";
+			// B1, B2 and B3 set a nonzero floor-collision count; every other type resets it to 0.
+			addFloorCollision = 1;
+			multiplier = 0.2f;
+			unlockAt = 20;
+			Description = "Powerfull back hamer, who will never be destroy.";
+		}
+		if(namePower == "B2") {
+			rewardTitle = "EXTRA BALLS";
+			addFloorCollision = 2;
+			multiplier = 0.2f;
+			unlockAt = 50;
+			Description = "2 powerfull back balls! <br> ";
+		}
+		if(namePower == "B3") {
+			rewardTitle = "MULTI BALLS";
+			multiplier = 0.30f;
+			addFloorCollision = 1;
+			unlockAt = 100;
+			Description = "One back ball who pop on collision,4 powerfull balls";
+		}
+		if(namePower == "B4") {
+			rewardTitle = "MAXI BOMB";
+			multiplier = 0.5f;
+			addFloorCollision = 0;
+			unlockAt = 200;
+			Description = "Enormous bomb, dealing massive dommage to a large area.";
+		}
+
+
+
+		// Determine how much damage the powerUp cause
+		tempFloat = System.Convert.ToSingle(StaticVariables.DommagePerlevelArray[currentLevel]);
+		// Damage is the level's base value scaled by the type's multiplier, truncated to int; e.g.
+		// base 100 at 0.3 gives 30.
+		tempFloat*= multiplier;
+		dommage = (int)tempFloat;
+
+		// determine how much the damage will increase after an update.
+		tempAfterUpdate = System.Convert.ToSingle(StaticVariables.DommagePerlevelArray[(currentLevel+1)]);
+		tempAfterUpdate*= multiplier;
+		// Holds only the gain from the next level, not the new total; e.g. bases 100 and 150 at
+		// 0.2 give 20 then 30, so 10.
+		tempAfterUpdate-= tempFloat;
+
+		// convert theses float to integer
+		dommageAfterUpdate = (int)tempAfterUpdate;
+	}
+
+
+
+	public virtual void debugIt() {
+		Debug.Log (namePower +"/card in:"+cardAmount+" currentLevel :"+currentLevel+" dommage:"+dommage);
+	}
+}
+
+
+[System.Serializable]
+public class powerUpLogic : MonoBehaviour {
+
+	public int dommage;
+	public Image pictureSource;
+	public powerUp powerUpRef;
+	public TextMeshProUGUI textRewardTitle;
+	public TextMeshProUGUI textRewardSubtitle;
+	public Array @params;
+	public List<powerUp> refToOriginalPowerUpList;
+
+	public virtual void desactivate() {
+		gameObject.SetActive(false);
+	}
+
+	public virtual void activate() {
+		gameObject.SetActive(true);
+	}
+
+	public virtual void switchSpriteUI() {
+
+		// powerUpRef must be set before this and updateTextCard run.
+		pictureSource.sprite = powerUpRef.powerUpSprite;
+	}
+
+	public virtual void updateTextCard() {
+		textRewardTitle.SetText(powerUpRef.rewardTitle);
+		textRewardSubtitle.SetText(powerUpRef.rewardSubTitle);
+	}
+
+
+
+	public virtual void switchSprite() {
+	}
+
+	public virtual void fireIt() {
+
+		dommage =  powerUpRef.dommage;
+		// dommage is copied before the message so a firePowerUp receiver on this object reads the
+		// current value.
+		gameObject.SendMessage("firePowerUp");
+	}
+
+	public virtual void calculateDommage() {
+	}
+
+	public virtual void Start() {
+	}
+
+	public virtual void Main() {
+	}
+}
+
+[System.Serializable]
+public class ServerTime {
+
+	public string currentTime;
+	private WWW www;
+
+	public ServerTime() {
+		Debug.Log("createServerTime");
+		// Calling the iterator without StartCoroutine only builds it, so no request goes out from
+		// here.
+		getServerTime();
+	}
+
+
+	public virtual IEnumerator getServerTime() {
+
+		www  = new WWW("http://game-server.example/superBall/time.php");
+		Debug.Log ("http send ... waiting");
+
+		yield return www;
+		Debug.Log ("http done...");
+		debugIt();
+	}
+
+	public virtual void debugIt() {
+
+		Debug.Log ("Time on the server is now: "+www.text);
+	}
+}
+
+
+
+[System.Serializable]
+public class SingleLine {
+
+	public List<ObjInLigne> line;
+
+	public virtual void debugIt() {
+	}
+}
+
+
+[System.Serializable]
+public class StaticURLs : MonoBehaviour {
+
+
+	[System.NonSerialized]
+	static public bool havePicture;
+	[System.NonSerialized]
+	static public Sprite chestClose;
+	[System.NonSerialized]
+	static public Sprite chestOpenTop;
+	[System.NonSerialized]
+	static public Sprite chestOpenBottom;
+
+	static public void initLoadingExtra() {
+	}
+
+
+	public static IEnumerator checkInternetConnection() {
+
+
+
+		bool connection = false;
+		WWW www = new WWW("http://google.com");
+		yield return www;
+
+		if (www.error != null) {
+			connection = false;
+		}
+		else {
+			connection = true;
+			// Remote chest images load only after the connectivity check got a response without
+			// error.
+			initDowload();
+		}
+
+		Debug.Log("////////////////////connection From loading ="+connection);
+	}
+
+
+	static public void initDowload() {
+
+		string tempURLremoteChestClose =  RemoteSettings.GetString("URL_remoteChestClose", "none");
+		string tempURLremoteChestOpenTop = RemoteSettings.GetString("URL_remoteChestOpenTop", "none");
+		string tempURLremoteChestOpenBottom = RemoteSettings.GetString("URL_remoteChestOpenBottom", "none");
+
+		// Only the closed-chest URL is checked; the other two are used even when they equal
+		// "none".
+		if (tempURLremoteChestClose != "none") {
+
+			// These calls return iterators without StartCoroutine, so nothing downloads here.
+			loadImgInTexture(tempURLremoteChestClose,chestClose);
+			loadImgInTexture(tempURLremoteChestOpenTop,chestOpenTop);
+			loadImgInTexture(tempURLremoteChestOpenBottom,chestOpenBottom);
+
+			// Set as soon as the loads are requested, not when they finish.
+			havePicture = true;
+		}
+	}
+
+
+
+
+	static public IEnumerator loadImgInTexture(string path, Sprite quelImg) {
+
+		WWW tempUrl = new WWW(path);
+
+		// Wait for download to complete
+		yield return tempUrl;
+		// Pivot at the centre, 100 pixels per unit, sized to the full downloaded texture.
+		Sprite tempSprite = Sprite.Create(tempUrl.texture,new Rect(0, 0, tempUrl.texture.width, tempUrl.texture.height), new Vector2(0.5f,0.5f), 100.0f);
+		// Assigns the local parameter only, so the static sprite given by the caller stays
+		// unchanged.
+		quelImg = tempSprite;
+		Debug.Log("//////////////////////////////////////////////////////////////////////// load extraFinish");
+	}
+
+
+	public virtual void Main() {
+	}
+}
