@@ -9,10 +9,10 @@ public class homepageView : MonoBehaviour
 	public virtual void  Start (){}
 	
 	/// <summary>
-	/// Despite its name this hides the homepage object rather than showing it.
+	/// Shows the homepage object.
 	/// </summary>
 	public virtual void  openIt (){
-		gameObject.SetActive(false);
+		gameObject.SetActive(true);
 		Debug.Log("homepage open");
 	}
 
