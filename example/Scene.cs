@@ -15,11 +15,13 @@ public static partial class Scene
     public static gameManager Main;
     public static SpawnPool Pool;
     public static Transform Pooler;
+    public const float Floor = 3.56f;
 
     public static void Start()
     {
         SceneManager.Register("Main02", Build);
         Loader = Make<loading>("loading");
+        Loader.barImg.fillAmount = 0;
         Loader.StartLoading();
         while (!Loader.loader.isDone) Host.Frame(1f / 60);
     }
@@ -102,6 +104,7 @@ public static partial class Scene
         var floor = Make<floorCollision>("Floor");
         floor.tag = "floor";
         Add<SpriteRenderer>(floor.gameObject);
+        Add<Collider2D>(floor.gameObject);
         floor.gameManager = Main;
         Main.floorCollisionScript = floor;
         var counter = Make<TextMeshPro>("counterBalls", new GameObject("counterBallsContainer").transform);
@@ -116,6 +119,7 @@ public static partial class Scene
         BuildScreens(Main);
         Blanks(Main);
         Main.fakeBallRenderer = Add<SpriteRenderer>(Main.fakeBall);
+        Main.ballContainer.transform.localPosition = floor.transform.localPosition = new Vector3(0, Floor, 0);
     }
 
     // The home page with its play button and quest rows, the in-level bar, the reward page, the
@@ -124,7 +128,7 @@ public static partial class Scene
     {
         var home = Make<homepageView>("homePage");
         home.gameview = main;
-        var play = Make<BtnStart>("playBtn", home.transform);
+        var play = Add<BtnStart>(home.playBtn.gameObject);
         (play.gameManager, play.homepageView) = (main, home);
         main.QuestRow1 = QuestRow("ballThrow", 100, home.transform);
         main.QuestRow2 = QuestRow("blockDestroy", 200, home.transform);
@@ -166,7 +170,8 @@ public static partial class Scene
                 f.SetValue(tuto, Make<CanvasGroup>(f.Name, tuto.transform).gameObject);
         Blanks(tuto);
 
-        main.worldContainer = new GameObject("worldContainer") { transform = { localPosition = new Vector3(0, 9, 0) } };
+        // The floor line is at y 3.56, where the power-up balls land; ten lines of blocks above it.
+        main.worldContainer = new GameObject("worldContainer") { transform = { localPosition = new Vector3(0, Floor + 9, 0) } };
         Prefab("ballBase", go =>
         {
             Add<Rigidbody2D>(go);
@@ -176,9 +181,24 @@ public static partial class Scene
             return ball;
         }, "ball");
         Prefab("Block", go => Block(Add<BlockClass>(go)), "block");
+        Make<CTABallBack>("CTABallBack");
         Prefab("bomb", go => Add<bombJS>(go));
-        Prefab("IngameChest", go => Add<chestInGame>(go).UIchest = bar.GetComponent<ChestUI>(), "block");
-        Prefab("Boss1", go => Add<BossClass>(go), "block");
+        Prefab("IngameChest", go =>
+        {
+            var chest = Add<chestInGame>(go);
+            (chest.UIchest, chest.blockCollider) = (bar.GetComponent<ChestUI>(), Body(chest, chest.wall));
+            return Trigger<triggerChest>(chest).blockScript = chest;
+        }, "block");
+        Prefab("Boss1", go =>
+        {
+            // A portrait per creator; the two animated ones have their own Animator.
+            var boss = Add<BossClass>(go);
+            foreach (var img in new[] { boss.Img_RO_Hriscu, boss.Img_YT_MA_HARiT, boss.Img_YT_6RBoSH, boss.Img_BR_NICOLE }) img.sprite = new Sprite { name = img.name };
+            Add<Animator>(boss.GO_neosia);
+            Add<Animator>(boss.GO_vedox);
+            boss.blockCollider = Body(boss, boss.wall);
+            return Trigger<triggerBoss>(boss).blockScript = boss;
+        }, "block");
         Parts();
     }
 
@@ -187,10 +207,13 @@ public static partial class Scene
     // A block's colour steps: five sprites, five text colours, and the HP it costs the floor.
     public static BlockClass Block(BlockClass block)
     {
+        Add<Collider2D>(block.gameObject);
         block.wallBreaker = Add<wallBreaker>(block.gameObject);
         block.BlockSpriteArray = new SpriteRenderer[5];
         block.textColorArray = (Color[])Steps.Clone();
         for (var i = 0; i < 5; i++) block.BlockSpriteArray[i] = Make<SpriteRenderer>("step" + i, block.transform);
+        block.blockCollider = Body(block, block.wall);
+        Trigger<BlockTrigger>(block, block.trigger).blockScript = block;
         return block;
     }
 

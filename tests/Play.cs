@@ -7,17 +7,57 @@ using Xunit;
 
 public static class Play
 {
+    public const float Dt = 1f / 60;
     static bool started;
 
-    // The scene, started once, with the game's shared state reset to a fresh player's.
     public static gameManager Scene()
     {
         if (!started) { started = true; global::Scene.Start(); Host.Frame(Dt); }
         return global::Scene.Main;
     }
 
-    public const float Dt = 1f / 60;
+    // The home screen of a fresh player: no saved progress, no remote settings, a cleared field.
+    public static gameManager Fresh()
+    {
+        var main = Scene();
+        Time.timeScale = 1;
+        PlayerPrefs.DeleteAll();
+        RemoteSettings.Clear();
+        main.StopAllCoroutines();
+        main.Start();
+        main.homeUI.homepage.openIt();
+        // The game's own clean-up, as often as the end of a level runs it (each pass skips some).
+        for (var i = 0; i < 4; i++) { main.StartCoroutine(main.cleanUpContainer()); Seconds(0.5f); }
+        return main;
+    }
+
+    // The play button pressed on that level (after the player's setUp), and the second that the level takes to come on.
+    public static gameManager StartLevel(int level, System.Action setUp = null)
+    {
+        var main = Fresh();
+        setUp?.Invoke();
+        StaticVariables.currentLevel = level;
+        GameObject.Find("playBtn").GetComponent<BtnStart>().OnMouseDown();
+        Seconds(2);
+        return main;
+    }
+
+    public static PathologicalGames.SpawnPool Pool => PathologicalGames.PoolManager.Pools["objectPool"];
 
     public static void Seconds(float s) => Host.Run(s, Dt);
     public static void Frames(int n) { for (var i = 0; i < n; i++) Host.Frame(Dt); }
+
+    // A contact as the physics engine delivers it: both objects get the message.
+    public static void Collide(Component a, Component b)
+    {
+        a.SendMessage("OnCollisionEnter2D", new Collision2D(b.gameObject, a.transform.position));
+        b.SendMessage("OnCollisionEnter2D", new Collision2D(a.gameObject, b.transform.position));
+    }
+
+    // A trigger contact: each object gets the other's collider.
+    public static void Trigger(Component a, Component b)
+    {
+        a.SendMessage("OnTriggerEnter2D", b.GetComponent<Collider2D>());
+        b.SendMessage("OnTriggerEnter2D", a.GetComponent<Collider2D>());
+    }
 }

@@ -125,6 +125,7 @@ public class chestDefinition : MonoBehaviour
 	public virtual void createChestContaint(string Chesttype)
 	{
 		addAdvertCTA = true;
+		GemContaint = 0;
 		if (Chesttype == "greatchest_promo")
 		{
 			Chesttype = "great";
@@ -137,6 +138,7 @@ public class chestDefinition : MonoBehaviour
 		{
 			Chesttype = "mindBlowing";
 		}
+		if (Chesttype == "PromoAwesome") Chesttype = "awesome_offer";
 		string chest = Chesttype;
 		// This must run before any card is picked. It reloads the rules, empties the pick lists
 		// and clears each power's chest flags and counts.
@@ -501,7 +503,7 @@ public class chestDefinition : MonoBehaviour
 			}
 		}
 		// Premium chests ignore unlock levels and offer every power.
-		if (chest == "great" || chest == "mindBlowing" || chest == "awesome" || chest == "PromoAwesome")
+		if (chest == "great" || chest == "mindBlowing" || chest == "awesome" || chest == "awesome_offer")
 		{
 			for (i = 0; i < StaticVariables.powerBacklist.Count; i++)
 			{

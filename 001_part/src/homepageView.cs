@@ -17,7 +17,7 @@ public class homepageView : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Same effect as openIt minus the log: the homepage object is deactivated.
+	/// Hides the homepage object.
 	/// </summary>
 	public virtual void  closeIt (){
 		transform.gameObject.SetActive(false);

@@ -88,10 +88,13 @@ namespace UnityEngine
         byte[] data = new byte[0];
         string err;
         public string url { get; }
+        // Host-facing: the requests made and ended so far, for a host that waits on the network.
+        public static int made, ended;
 
         public WWW(string url)
         {
             this.url = url;
+            made++;
             Task.Run(async () =>
             {
                 try
@@ -108,6 +111,7 @@ namespace UnityEngine
                 }
                 catch (Exception e) { err = e.Message; }
                 done = true;
+                System.Threading.Interlocked.Increment(ref ended);
             });
         }
 
