@@ -76,16 +76,16 @@ public class BlockTests
     {
         var main = Play.StartLevel(1);
         var max = StaticVariables.baseBlockHP * StaticRules.maxMultiplier;
-        static (int, int, float, float, float) Step(BlockClass b, int i) =>
-            (Array.FindIndex(b.BlockSpriteArray, s => s.color.a == 1), b.wallBreaker.amount, b.GlowSprite.color.r - b.textColorArray[i].r,
-             b.GlowSprite.color.g - b.textColorArray[i].g, b.GlowSprite.color.b - b.textColorArray[i].b);
+        // The sprite shown, the floor cost and the glow's colour (its alpha is the flash's).
+        static (int, int, Color) Step(BlockClass b) =>
+            (Array.FindIndex(b.BlockSpriteArray, s => s.color.a == 1), b.wallBreaker.amount, new Color(b.GlowSprite.color.r, b.GlowSprite.color.g, b.GlowSprite.color.b, 1));
         for (var step = 1; step < 5; step++)
         {
             // At the bottom of each step, then one ball hit below it.
             var block = Spawn<BlockClass>(main, "Block", max * step / 5);
-            Assert.Equal((step, step + 1, 0f, 0f, 0f), Step(block, step));
+            Assert.Equal((step, step + 1, block.textColorArray[step]), Step(block));
             Play.Collide(block, Ball(main));
-            Assert.Equal((step - 1, step, 0f, 0f, 0f), Step(block, step - 1));
+            Assert.Equal((step - 1, step, block.textColorArray[step - 1]), Step(block));
         }
     }
 

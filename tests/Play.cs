@@ -21,6 +21,8 @@ public static class Play
     {
         var main = Scene();
         Time.timeScale = 1;
+        // What the last test left running (a level's end, a win, a way home) plays out first.
+        Seconds(3.5f);
         PlayerPrefs.DeleteAll();
         RemoteSettings.Clear();
         main.StopAllCoroutines();
@@ -31,7 +33,8 @@ public static class Play
         return main;
     }
 
-    // The play button pressed on that level (after the player's setUp), and the second that the level takes to come on.
+    // The play button pressed on that level (after the player's setUp), and the time the level takes
+    // to come on (a second, then the first line's move).
     public static gameManager StartLevel(int level, System.Action setUp = null)
     {
         var main = Fresh();

@@ -101,7 +101,7 @@ public class PowerUpPageTests
         Assert.Equal(new[] { "x10", "110", "L2", "240", "+10" }, CardTexts());
 
         var balls = BallPage(page);
-        Assert.Equal(("Level 2", "240"), (balls.leveltext.text, balls.PriceTMP.text));
+        Assert.Equal(("Level 2", "110", "240"), (balls.leveltext.text, balls.totalDommage.text, balls.PriceTMP.text));
         Assert.Equal(10, balls.arrayUiball.Count(b => b.activeContainer.activeSelf));
         balls.btnUpdate.onClick.Invoke();
         Assert.Equal((3, 120, "120"), (StaticVariables.currentBallStreng, StaticVariables.currentGold, StaticLocation.TopMenuUI.GoldCount.text));

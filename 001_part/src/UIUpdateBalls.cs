@@ -36,7 +36,7 @@ public class UIUpdateBalls : MonoBehaviour
         CurrentPrice = System.Convert.ToInt32(StaticVariables.BallProgressionPrice[StaticVariables.currentBallStreng]);
         leveltext.SetText("Level "+StaticVariables.currentBallStreng);
         //Calcul de toute la puissance
-        LocalTotaldommageNum = StaticVariables.currentBallAmount * StaticVariables.currentBallStreng;
+        LocalTotaldommageNum = StaticVariables.currentBallAmount * (StaticVariables.currentBallStreng + 9);
         totalDommage.SetText(""+ LocalTotaldommageNum);
         bonusDommage.SetText("+" +  LocalballsAmount);
         PriceTMP.SetText(""+ CurrentPrice.ToString("n0"));

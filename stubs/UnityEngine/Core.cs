@@ -27,7 +27,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         bool active = true;
         public string tag = "Untagged";
-        public int layer;
         public Transform transform { get; private set; }
         public GameObject gameObject => this;
 
@@ -131,8 +130,6 @@ namespace UnityEngine
                 if (c is MonoBehaviour mb) mb.Call(methodName, value);
         }
 
-        public bool CompareTag(string t) => tag == t;
-
         public static GameObject Find(string name) => all.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         public static GameObject[] FindGameObjectsWithTag(string tag) => all.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
     }
@@ -150,7 +147,6 @@ namespace UnityEngine
         public Component GetComponent(string type) => gameObject.GetComponent(type);
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
         public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
-        public bool CompareTag(string t) => gameObject.tag == t;
     }
 
     public class Behaviour : Component
@@ -215,8 +211,6 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName) => Call(methodName) as Coroutine;
 
-        public void StopCoroutine(Coroutine co) { if (co != null) co.done = true; }
-
         public void StopAllCoroutines()
         {
             foreach (var co in Host.coroutines) if (co.owner == this) co.done = true;
@@ -253,8 +247,6 @@ namespace UnityEngine
         }
 
         public Quaternion rotation { get => localRotation; set => localRotation = value; }
-        public Vector3 eulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => eulerAngles; set => eulerAngles = value; }
         public Vector3 forward => localRotation * new Vector3(0, 0, 1);
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
