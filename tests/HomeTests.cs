@@ -5,12 +5,6 @@ using Xunit;
 
 public class HomeTests
 {
-    static float Volume()
-    {
-        StaticLocation.SoundManager.MasterMixer.GetFloat("MasterVolume", out var volume);
-        return volume;
-    }
-
     static string[] TopBar() => new[] { StaticLocation.TopMenuUI.LevelCount.text, StaticLocation.TopMenuUI.GoldCount.text, StaticLocation.TopMenuUI.GemCount.text };
 
     [Fact]
@@ -25,7 +19,7 @@ public class HomeTests
         Assert.Equal(new[] { "F1", "F2", "F3", "F4", "B1", "B2", "B3", "B4" }, powers.Select(p => p.namePower));
         // Level 0 of the damage table (10), times each power-up's multiplier.
         Assert.Equal(new[] { 2, 3, 4, 5, 2, 2, 3, 5 }, powers.Select(p => p.dommage));
-        Assert.Equal(0, Volume());
+        Assert.Equal(0, Play.Volume());
     }
 
     [Fact]
@@ -43,7 +37,7 @@ public class HomeTests
         Assert.Equal(new[] { "7", "1,500", "30" }, TopBar());
         f1 = StaticVariables.powerFrontDic["F1"];
         Assert.Equal((5, 1, 1, 6), (f1.cardAmount, f1.currentLevel, f1.inUse, f1.dommage));
-        Assert.Equal(-120, Volume());
+        Assert.Equal(-120, Play.Volume());
     }
 
     [Fact]

@@ -5,12 +5,6 @@ using Xunit;
 
 public class MiscTests
 {
-    static float Volume()
-    {
-        StaticLocation.SoundManager.MasterMixer.GetFloat("MasterVolume", out var volume);
-        return volume;
-    }
-
     [Fact]
     public void PauseFreezesTheLevelAndBackHomeLosesIt()
     {
@@ -34,11 +28,11 @@ public class MiscTests
         Assert.Equal(Color.black, main.fakeBallRenderer.color);
 
         pause.clickSound();
-        Assert.Equal((0, -120f, true), (StaticVariables.MasterSound, Volume(), pause.GO_soundOff.activeSelf));
+        Assert.Equal((0, -120f, true), (StaticVariables.MasterSound, Play.Volume(), pause.GO_soundOff.activeSelf));
         pause.pauseIt();
         Assert.True(pause.GO_soundOff.activeSelf);
         pause.clickSound();
-        Assert.Equal((1, 0f, false), (StaticVariables.MasterSound, Volume(), pause.GO_soundOff.activeSelf));
+        Assert.Equal((1, 0f, false), (StaticVariables.MasterSound, Play.Volume(), pause.GO_soundOff.activeSelf));
 
         var balls = main.ballContainer.transform.Cast<Transform>().ToArray();
         var origin = StaticVariables.ballOrigine;

@@ -47,6 +47,13 @@ public static class Play
 
     public static PathologicalGames.SpawnPool Pool => PathologicalGames.PoolManager.Pools["objectPool"];
 
+    // The sound mixer's master volume in decibels.
+    public static float Volume()
+    {
+        StaticLocation.SoundManager.MasterMixer.GetFloat("MasterVolume", out var volume);
+        return volume;
+    }
+
     public static void Seconds(float s) => Host.Run(s, Dt);
     public static void Frames(int n) { for (var i = 0; i < n; i++) Host.Frame(Dt); }
 
