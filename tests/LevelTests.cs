@@ -46,6 +46,9 @@ public class LevelTests
         Assert.Equal("Wall block in:", texts.TXT_descriptionBlock.text);
         Assert.Equal("3 levels", texts.TXT_inLevels.text);
         Assert.Equal(1, texts.CG_nextBlock.alpha);
+        StaticVariables.currentLevel = 100;
+        intro.SendMessage("plugText");
+        Assert.Equal(0, texts.CG_nextBlock.alpha);
     }
 
     static void Aim(gameManager main, float x, float y)
@@ -154,7 +157,8 @@ public class LevelTests
             main.mouseUp();
             Play.Seconds(1.5f);
             Land(main, 2.5f);
-            Play.Seconds(1);
+            Play.Seconds(2);
+            if (main.currentLine == 4) Assert.Equal("waves", TutoController.currentTutorial);
         }
         Assert.Equal(2, StaticVariables.currentLevel);
         Assert.True(main.UIrewardPage.gameObject.activeSelf);
