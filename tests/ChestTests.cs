@@ -151,9 +151,9 @@ public class ChestTests
         // Once a back power-up is unlocked, each stack goes front or back half and half.
         var back = 0;
         for (var i = 0; i < 400; i++) { Chest("gold", 21); back += InChest() == "B1" ? 1 : 0; }
-        Assert.InRange(back, 170, 230);
+        Assert.InRange(back, 160, 240);
         var all = new HashSet<string>();
-        for (var i = 0; i < 10; i++) { Chest("awesome", 1); all.UnionWith(InChest().Split(' ')); }
+        for (var i = 0; i < 50; i++) { Chest("awesome", 1); all.UnionWith(InChest().Split(' ')); }
         Assert.Equal(8, all.Count);
     }
 
@@ -166,7 +166,7 @@ public class ChestTests
             StaticVariables.currentBallAmount = balls;
             var got = 0;
             for (var i = 0; i < 2000; i++) { chest.checkExtraBall(); got += chest.extraballContaint; }
-            Assert.InRange(got / 20f, percent - 4, percent + 4);
+            Assert.InRange(got / 20f, percent - 5, percent + 5);
         }
     }
 

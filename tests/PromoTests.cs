@@ -59,14 +59,14 @@ public class PromoTests
 {
     static readonly Color Orange = new Color(1, 0.5f, 0, 1);
 
-    // Frames, in real time too, until every web request has ended and the scripts have had a
-    // second after the last reply.
+    // Frames that take no game time while the web answers, until every request has ended and
+    // the scripts have had a second after the last reply.
     static void Settle()
     {
         int made;
         do
         {
-            while (WWW.ended < WWW.made) { Thread.Sleep(1); Host.Frame(Play.Dt); }
+            while (WWW.ended < WWW.made) { Thread.Sleep(1); Host.Frame(0); }
             made = WWW.made;
             Play.Seconds(1);
         } while (made != WWW.made || WWW.ended < WWW.made);
