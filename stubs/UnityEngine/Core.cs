@@ -56,7 +56,7 @@ namespace UnityEngine
             foreach (var c in components.ToArray())
             {
                 if (!(c is MonoBehaviour mb)) continue;
-                if (enable) { mb.Wake(); if (mb.enabled) mb.Call("OnEnable"); }
+                if (enable) mb.Enable();
                 else { if (mb.enabled) mb.Call("OnDisable"); mb.StopAllCoroutines(); }
             }
             foreach (var child in transform.children.ToArray())
@@ -92,7 +92,7 @@ namespace UnityEngine
             {
                 Host.behaviours.Add(mb);
                 if (Host.loading > 0) Host.pending.Add(mb);
-                else if (activeInHierarchy) { mb.Wake(); mb.Call("OnEnable"); }
+                else if (activeInHierarchy) mb.Enable();
             }
             return c;
         }
@@ -162,7 +162,7 @@ namespace UnityEngine
                 isEnabled = value;
                 if (this is MonoBehaviour mb && gameObject.activeInHierarchy)
                 {
-                    if (value) { mb.Wake(); mb.Call("OnEnable"); } else mb.Call("OnDisable");
+                    if (value) mb.Enable(); else mb.Call("OnDisable");
                 }
             }
         }
@@ -175,11 +175,11 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
         internal bool awoken, started;
 
-        internal void Wake()
+        // Awake first (once), then OnEnable when the behaviour is enabled.
+        internal void Enable()
         {
-            if (awoken) return;
-            awoken = true;
-            Call("Awake");
+            if (!awoken) { awoken = true; Call("Awake"); }
+            if (enabled) Call("OnEnable");
         }
 
         internal object Call(string methodName, object value = null)
@@ -377,7 +377,7 @@ namespace UnityEngine
             var loaded = pending.ToArray();
             pending.Clear();
             foreach (var mb in loaded)
-                if (mb.gameObject.activeInHierarchy && !mb.awoken) { mb.Wake(); if (mb.enabled) mb.Call("OnEnable"); }
+                if (mb.gameObject.activeInHierarchy && !mb.awoken) mb.Enable();
         }
 
         // Tweens and other per-frame services get the scaled delta time once per frame.
