@@ -26,7 +26,8 @@ public static partial class Scene
         var balls = Make<UIUpdateBalls>("UIUpdateBalls", page.transform);
         balls.gameObject.SetActive(false);
         balls.root = balls.gameObject;
-        // Room for every ball a player can own (chests stop adding balls at 60).
+        // Sixty slots: a chest's extra-ball roll stops at 60 balls, but the great, awesome and
+        // mind-blowing chests add theirs at any count, and the page shows only as many as it has.
         for (var i = 0; i < 60; i++) Make<Uiball>("uiBall" + i, balls.ballSContainer);
     }
 

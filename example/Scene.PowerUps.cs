@@ -14,6 +14,7 @@ public static partial class Scene
         Power<inGameF2>(front.GetChild(1));
         var f3 = Power<inGameF3>(front.GetChild(2));
         (f3.SelfCollider, f3.rootTransform) = (f3.GetComponent<Collider2D>(), f3.transform);
+        f3.gameObject.tag = "wallBreacker";
         Power<inGameF4>(front.GetChild(3)).BombContainer = Shots<inGameBombPU>(front.GetChild(3), 3, "Untagged");
         // The floor counts the "PUballType" balls as landings; B3's own ball takes itself off addFloorCollision.
         Power<inGameB1>(back.GetChild(0)).objContainer = Shots<inGameballTypePU>(back.GetChild(0), 1, "PUballType");

@@ -150,6 +150,7 @@ public static partial class Scene
         reward.chestDef = main.createChest;
         reward.chestUI = Make<ChestUI>("chest", reward.transform);
         reward.chestUI.LightChest.AddComponent<CanvasGroup>();
+        reward.gameObject.SetActive(false);
         main.UIrewardPage = reward;
 
         var upgrade = Make<upgradeCard>("UIUpdate1Card");
@@ -186,6 +187,7 @@ public static partial class Scene
         Prefab("IngameChest", go =>
         {
             var chest = Add<chestInGame>(go);
+            Add<wallBreaker>(go).amount = 1;
             (chest.UIchest, chest.blockCollider) = (bar.GetComponent<ChestUI>(), Body(chest, chest.wall));
             return Trigger<triggerChest>(chest).blockScript = chest;
         }, "block");
@@ -193,6 +195,8 @@ public static partial class Scene
         {
             // A portrait per creator; the two animated ones have their own Animator.
             var boss = Add<BossClass>(go);
+            // At the floor the boss ends the level: more than any floor's HP, and no popup.
+            Add<wallBreaker>(go).amount = 2000;
             foreach (var img in new[] { boss.Img_RO_Hriscu, boss.Img_YT_MA_HARiT, boss.Img_YT_6RBoSH, boss.Img_BR_NICOLE }) img.sprite = new Sprite { name = img.name };
             Add<Animator>(boss.GO_neosia);
             Add<Animator>(boss.GO_vedox);

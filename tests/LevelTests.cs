@@ -146,6 +146,24 @@ public class LevelTests
     }
 
     [Fact]
+    public void AChestOrABossOnTheFloorCostsItsAmountAndTheBossLosesTheLevel()
+    {
+        var main = Play.StartLevel(3);
+        var floor = main.floorCollisionScript;
+        main.createObj("IngameChest", 2, 15, false);
+        var chest = Field(main).Last();
+        Play.Trigger(floor, chest);
+        Play.Frames(2);
+        Assert.Equal(StaticVariables.maxFloorHP - chest.GetComponent<wallBreaker>().amount, floor.currentFloorHP);
+        var boss = main.createBlock("Boss1", 2, 15, false);
+        Assert.True(boss.GetComponent<wallBreaker>().amount > floor.currentFloorHP);
+        Play.Trigger(floor, boss);
+        Play.Seconds(4);
+        Assert.True(main.homeUI.homepage.gameObject.activeSelf);
+        Assert.Equal((3, "3"), (StaticVariables.currentLevel, StaticLocation.TopMenuUI.LevelCount.text));
+    }
+
+    [Fact]
     public void ClearingEveryLineWinsTheLevelAndItsChest()
     {
         var main = Play.StartLevel(1);

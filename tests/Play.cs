@@ -16,7 +16,8 @@ public static class Play
         return global::Scene.Main;
     }
 
-    // The home screen of a fresh player: no saved progress, no remote settings, a cleared field.
+    // The home screen of a fresh player: no saved progress, no remote settings, a cleared field,
+    // the reward page closed.
     public static gameManager Fresh()
     {
         var main = Scene();
@@ -28,6 +29,7 @@ public static class Play
         main.StopAllCoroutines();
         main.Start();
         main.homeUI.homepage.openIt();
+        main.UIrewardPage.gameObject.SetActive(false);
         // The game's own clean-up, as often as the end of a level runs it (each pass skips some).
         for (var i = 0; i < 4; i++) { main.StartCoroutine(main.cleanUpContainer()); Seconds(0.5f); }
         return main;

@@ -110,6 +110,17 @@ public class PowerUpPageTests
     }
 
     [Fact]
+    public void TheBallPageOpensAndUpgradesWithMoreBallsThanSlots()
+    {
+        Play.Fresh();
+        (StaticVariables.currentGold, StaticVariables.currentBallAmount) = (500, 66);
+        var balls = BallPage(Open());
+        Assert.All(balls.arrayUiball, b => Assert.True(b.activeContainer.activeSelf));
+        balls.btnUpdate.onClick.Invoke();
+        Assert.Equal((2, 360), (StaticVariables.currentBallStreng, StaticVariables.currentGold));
+    }
+
+    [Fact]
     public void DamageIsTheLevelsBaseTimesTheMultiplierAndTheGainIsTheNextLevelsLessIt()
     {
         Play.Scene();

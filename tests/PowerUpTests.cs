@@ -149,6 +149,11 @@ public class PowerUpTests
         Assert.True(StaticVariables.vectorShoot * StaticVariables.ballForce * Time.fixedDeltaTime == destroyer.rigidBody.velocity);
         Assert.Contains((destroyer.SelfCollider, blocks[0].GetComponent<Collider2D>()), Physics2D.ignoredPairs);
         Assert.Equal(0, blocks[0].HP);
+        // It breaks any wall it meets.
+        var wall = main.createBlock("Block", 4, 10, true).GetComponent<BlockClass>().wall;
+        Assert.True(wall.activeSelf);
+        Play.Trigger(destroyer, wall.transform);
+        Assert.False(wall.activeSelf);
         Play.Collide(destroyer, blocks[1]);
         Assert.False(destroyer.gameObject.activeSelf);
 

@@ -58,8 +58,8 @@ public class UIUpdateBalls : MonoBehaviour
         uiball.deactivateBall();
         arrayUiball.Add(uiball);
         }
-        // If there are more balls than children, indexing here goes out of range.
-        for(int i2=0; i2<LocalballsAmount; i2++)
+        // Balls past the last child have no slot to show in.
+        for(int i2=0; i2<LocalballsAmount && i2<arrayUiball.Count; i2++)
         {
            arrayUiball[i2].activateBall();
         }
@@ -82,7 +82,7 @@ public class UIUpdateBalls : MonoBehaviour
         {
             // Each ball is delayed by 0.05 s times its index; for example the fourth ball starts
             // at 0.15 s.
-            for(int i2=0; i2<LocalballsAmount; i2++){
+            for(int i2=0; i2<LocalballsAmount && i2<arrayUiball.Count; i2++){
             delayF=i2*0.05f;
             arrayUiball[i2].upgradeIt( delayF );
             }
