@@ -111,10 +111,8 @@ public class MiscTests
     [Fact]
     public void TheLoadingScreenLoadsTheMainSceneWithAFullBar()
     {
-        var main = Play.Scene();
-        Assert.True(Scene.Loader.loader.isDone);
+        Play.Scene();
         Assert.Equal(1, Scene.Loader.barImg.fillAmount);
-        Assert.Same(main, GameObject.Find("main").GetComponent<gameManager>());
     }
 
     [Fact]

@@ -1,5 +1,8 @@
 // The example's scene, built once for the whole run (StaticLocation binds its objects on first
 // use), and the host's moves that the tests make in it.
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -12,8 +15,19 @@ public static class Play
 
     public static gameManager Scene()
     {
-        if (!started) { started = true; global::Scene.Start(); Host.Frame(Dt); }
+        if (!started) { started = true; Offline(); global::Scene.Start(); Host.Frame(Dt); }
         return global::Scene.Main;
+    }
+
+    // Offline: every request that no test serves goes through a closed port of 127.0.0.1 and fails
+    // at once (Web sets its own proxy and restores this one).
+    static void Offline()
+    {
+        var closed = new TcpListener(IPAddress.Loopback, 0);
+        closed.Start();
+        var port = ((IPEndPoint)closed.LocalEndpoint).Port;
+        closed.Stop();
+        HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + port);
     }
 
     // The home screen of a fresh player: no saved progress, no remote settings, a cleared field,

@@ -1,5 +1,5 @@
-// J16 promotions (home promos, offers, the big offer) and J17 ads notices. Offline is the
-// machine's own state; online tests serve every request from a server on 127.0.0.1 (Web).
+// J16 promotions (home promos, offers, the big offer) and J17 ads notices. Offline is a setting
+// of the tests (Play.Offline); online tests serve every request from a server on 127.0.0.1 (Web).
 using System;
 using System.Collections.Concurrent;
 using System.IO;
@@ -20,11 +20,14 @@ sealed class Web : IDisposable
 {
     static readonly byte[] Png = { 0x89, 0x50, 0x4E, 0x47, 13, 10, 26, 10, 0, 0, 0, 13, 0x49, 0x48, 0x44, 0x52, 0, 0, 0, 4, 0, 0, 0, 2 };
     readonly TcpListener server = new TcpListener(IPAddress.Loopback, 0);
-    readonly IWebProxy saved = HttpClient.DefaultProxy;
+    readonly IWebProxy saved;
     public readonly ConcurrentQueue<string> Asked = new ConcurrentQueue<string>();
 
     public Web()
     {
+        // The scene first: its start sets the offline proxy, which this one stands in for.
+        Play.Scene();
+        saved = HttpClient.DefaultProxy;
         server.Start();
         HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port);
         Task.Run(Serve);

@@ -221,7 +221,6 @@ public class StaticVariables : MonoBehaviour
 		baseBlockHP = Mathf.Max(1, (int)(currentBallAmount * (currentBallStreng + 9) * StaticRules.difficulty));
 		baseChestHP = baseBlockHP * 3;
 		baseBossHP = baseBlockHP * 10;
-		lastLeveltryBaseHP = baseBlockHP;
 	}
 
 	public static void FblockHit()

@@ -35,7 +35,6 @@ namespace PathologicalGames
         {
             if (!prefabs.TryGetValue(prefabName, out var make)) throw new KeyNotFoundException("No prefab \"" + prefabName + "\" in the pool");
             var list = instances[prefabName];
-            list.RemoveAll(i => !i);
             var t = list.Find(i => !spawned.Contains(i));
             if (t == null) list.Add(t = make());
             spawned.Add(t);

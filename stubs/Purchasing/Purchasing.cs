@@ -2,8 +2,8 @@
 // and, as StoreStandIn, for the app store behind them. The store answers unpaid: a purchase
 // fails and nothing is credited, unless a test's own call has made it answer paid
 // (StoreStandIn.SetPaid(true)); nothing else sets it.
-// The scene wires the callbacks as Unity's inspector would: IAPButton.onPurchaseComplete /
-// onPurchaseFailed, and IAPListener.onPurchaseComplete, which hears the paid purchases of buttons
+// The scene wires the callbacks as Unity's inspector would: IAPButton.onPurchaseComplete and
+// IAPListener.onPurchaseComplete, which hears the paid purchases of buttons
 // that have no completion handler of their own (productID is then the bought product).
 using System;
 using System.Collections.Generic;
@@ -22,7 +22,6 @@ namespace UnityEngine.Purchasing
         public static bool Purchase(string productId)
         {
             requested.Add(productId);
-            listeners.RemoveAll(l => !l);
             return paid;
         }
     }
@@ -31,15 +30,14 @@ namespace UnityEngine.Purchasing
     {
         public string productId;
         public Action onPurchaseComplete;
-        public Action onPurchaseFailed;
 
         // The button's click.
         public void Purchase()
         {
-            if (!StoreStandIn.Purchase(productId)) { onPurchaseFailed?.Invoke(); return; }
+            if (!StoreStandIn.Purchase(productId)) return;
             if (onPurchaseComplete != null) { onPurchaseComplete(); return; }
             foreach (var l in StoreStandIn.listeners.ToArray())
-                if (l && l.isActiveAndEnabled) { l.productID = productId; l.onPurchaseComplete?.Invoke(); }
+                if (l.isActiveAndEnabled) { l.productID = productId; l.onPurchaseComplete?.Invoke(); }
         }
     }
 

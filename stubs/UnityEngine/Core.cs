@@ -351,7 +351,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime;
-        public static float unscaledDeltaTime;
         public static float time;
         public static float timeScale = 1;
         public static float fixedDeltaTime = 0.02f;
@@ -385,7 +384,6 @@ namespace UnityEngine
 
         public static void Frame(float dt)
         {
-            Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.realtimeSinceStartup += dt;

@@ -17,12 +17,12 @@ namespace UnityEngine
 
     public struct RaycastHit2D
     {
-        public Vector2 point, normal;
+        public Vector2 point;
         public Collider2D collider;
         public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
     }
 
-    public enum ForceMode2D { Force, Impulse }
+    public enum ForceMode2D { Force }
 
     public class Rigidbody2D : Component
     {
@@ -31,24 +31,15 @@ namespace UnityEngine
         public bool isKinematic, useFullKinematicContacts;
         public Vector2 lastForce;
 
-        public Vector2 position
-        {
-            get => transform.position;
-            set => transform.position = new Vector3(value.x, value.y, transform.position.z);
-        }
-
-        // A kinematic body ignores forces, as in Unity. Force acts for one fixed step; Impulse at once.
+        // A kinematic body ignores forces, as in Unity. A force acts for one fixed step.
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
         {
             lastForce = force;
-            if (!isKinematic) velocity += force * (mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1f) / mass;
+            if (!isKinematic) velocity += force * Time.fixedDeltaTime / mass;
         }
     }
 
-    public class Collider2D : Behaviour
-    {
-        public bool isTrigger;
-    }
+    public class Collider2D : Behaviour { }
 
     public class CircleCollider2D : Collider2D
     {
@@ -59,7 +50,7 @@ namespace UnityEngine
 
     public struct ContactPoint2D
     {
-        public Vector2 point, normal;
+        public Vector2 point;
     }
 
     // Built by the host or a test for the object being hit: the other object and the contact point.
@@ -67,10 +58,10 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; }
         public ContactPoint2D[] contacts { get; }
-        public Collision2D(GameObject other, Vector2 point, Vector2 normal = default)
+        public Collision2D(GameObject other, Vector2 point)
         {
             gameObject = other;
-            contacts = new[] { new ContactPoint2D { point = point, normal = normal } };
+            contacts = new[] { new ContactPoint2D { point = point } };
         }
         public Collider2D collider => gameObject.GetComponent<Collider2D>();
         public Transform transform => gameObject.transform;

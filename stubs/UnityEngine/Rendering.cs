@@ -1,6 +1,6 @@
 // Stand-in for Unity's rendering, animation and audio parts (UnityEngine.Texture2D, Sprite, Material, Renderer,
 // SpriteRenderer, LineRenderer, Camera, Animator, AudioClip, AudioSource, ParticleSystem, AnimationCurve, Keyframe,
-// Gradient): nothing is drawn or played; they keep the values the scripts set and record what was asked.
+// Gradient): nothing is drawn or played; they keep the values the scripts set.
 using System;
 using System.Collections.Generic;
 
@@ -23,9 +23,8 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture;
-        public Rect rect;
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) =>
-            new Sprite { texture = texture, rect = rect };
+            new Sprite { texture = texture };
     }
 
     public class Material : Object
@@ -77,34 +76,27 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public Dictionary<string, object> parameters = new Dictionary<string, object>();
-        public string lastPlayed;
         public bool isInitialized => true;
         public void Rebind() { }
-        public void Play(string stateName) => lastPlayed = stateName;
         public void SetTrigger(string name) => parameters[name] = true;
         public void SetBool(string name, bool value) => parameters[name] = value;
-        public void SetInteger(string name, int value) => parameters[name] = value;
         public void SetFloat(string name, float value) => parameters[name] = value;
     }
 
     public class AudioClip : Object { }
 
-    // Records what it was asked to play.
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1f, pitch = 1f;
-        public int playCount;
-        public List<AudioClip> oneShots = new List<AudioClip>();
-        public void Play() => playCount++;
-        public void PlayOneShot(AudioClip clip) => oneShots.Add(clip);
+        public float pitch = 1f;
+        public void Play() { }
+        public void PlayOneShot(AudioClip clip) { }
     }
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying;
-        public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
+        public void Play() { }
+        public void Stop() { }
         public void Clear() { }
     }
 

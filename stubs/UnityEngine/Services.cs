@@ -16,7 +16,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message ?? "Null");
-        public static void LogWarning(object message) => Console.WriteLine("Warning: " + (message ?? "Null"));
         public static void LogError(object message) => Console.WriteLine("Error: " + (message ?? "Null"));
     }
 
@@ -29,7 +28,6 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue = "") => prefs.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
         public static void SetInt(string key, int value) => prefs[key] = value;
         public static void SetFloat(string key, float value) => prefs[key] = value;
-        public static void SetString(string key, string value) => prefs[key] = value;
         public static bool HasKey(string key) => prefs.ContainsKey(key);
         public static void DeleteAll() => prefs.Clear();
         public static void Save() { }
@@ -81,7 +79,7 @@ namespace UnityEngine
     }
 
     // A real request (http, https, file) on a background task. The proxy is HttpClient's default
-    // (HttpClient.DefaultProxy or the HTTP_PROXY/HTTPS_PROXY variables), read when the request starts.
+    // (HttpClient.DefaultProxy or the HTTP_PROXY/HTTPS_PROXY variables), read when the request is made.
     public class WWW : CustomYieldInstruction
     {
         volatile bool done;
@@ -95,6 +93,7 @@ namespace UnityEngine
         {
             this.url = url;
             made++;
+            var proxy = HttpClient.DefaultProxy;
             Task.Run(async () =>
             {
                 try
@@ -103,7 +102,7 @@ namespace UnityEngine
                     if (uri.IsFile) data = File.ReadAllBytes(uri.LocalPath);
                     else
                     {
-                        using var client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
+                        using var client = new HttpClient(new HttpClientHandler { Proxy = proxy }) { Timeout = TimeSpan.FromSeconds(5) };
                         using var resp = await client.GetAsync(uri);
                         data = await resp.Content.ReadAsByteArrayAsync();
                         if (!resp.IsSuccessStatusCode) err = (int)resp.StatusCode + " " + resp.ReasonPhrase;
