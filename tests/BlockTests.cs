@@ -141,6 +141,7 @@ public class BlockTests
         var block = Spawn<BlockClass>(main, "Block", 100);
         Play.Collide(bomb, Ball(main));
         Assert.Equal(true, bomb.bombAnimator.parameters["boom"]);
+        Play.Collide(bomb, Ball(main));
         Assert.Single(Active("bomb"), b => (Vector2)b.position == (Vector2)bomb.transform.position);
         Play.Trigger(bomb.GetComponentInChildren<boomBombBlock>(), block);
         Assert.Equal(100 - StaticVariables.baseBlockHP / 2, block.HP);
@@ -165,6 +166,8 @@ public class BlockTests
         Assert.All(released, b => Assert.True(b.position == spiral.transform.position && b.GetComponent<Rigidbody2D>().velocity.y > 0));
         Assert.Equal(extra + 2, StaticVariables.addFloorCollision);
         Assert.False(spiral.gameObject.activeSelf);
+        main.cleanUpBalls();
+        Assert.All(released, b => Assert.False(b.gameObject.activeSelf));
         // A ball coming after the burst is not taken in.
         Play.Trigger(Ball(main, 2), spiral);
         Assert.Equal(landed + 2, StaticVariables.floorCollisionAmount);
@@ -249,6 +252,10 @@ public class BlockTests
         Play.Collide(chest, Ball(main));
         Assert.Equal(true, bar.anim.parameters["MidGame"]);
         Assert.True(bar.closeContainer.activeSelf);
+        bar.anim.parameters.Remove("MidGame");
+        Play.Collide(chest, Ball(main));
+        Assert.False(bar.anim.parameters.ContainsKey("MidGame"));
+        Assert.Single(Active("bomb"), b => (Vector2)b.position == (Vector2)chest.transform.position);
         Play.Frames(1);
         Assert.False(chest.gameObject.activeSelf);
     }
@@ -263,6 +270,8 @@ public class BlockTests
         Play.Collide(boss, Ball(main));
         Assert.Equal(("5", "-10"), (boss.texField.text, boss.dommageText.text));
         Play.Collide(boss, Ball(main));
+        Play.Collide(boss, Ball(main));
+        Assert.Single(Active("bomb"), b => (Vector2)b.position == (Vector2)boss.transform.position);
         Play.Frames(1);
         Assert.False(boss.gameObject.activeSelf);
         // An animated creator takes the portrait's place.
@@ -282,10 +291,11 @@ public class BlockTests
         {
             var missile = Attack<missile>("missile", 7);
             var line = Attack<lineattackScript>("line", 5);
-            Play.Trigger(missile, target);
-            // The trigger child (BlockTrigger, triggerChest, triggerBoss) takes the damage off and
-            // has the target take it again.
+            // Through the trigger child (BlockTrigger, triggerChest, triggerBoss) or the target's
+            // own collider, each hit takes its damage once.
+            Play.Trigger(missile, target.transform.Find("trigger"));
             Play.Trigger(line, target.transform.Find("trigger"));
+            Play.Trigger(line, target);
             Assert.Equal(100 - 7 - 5 - 5, (int)target.GetType().GetField("HP").GetValue(target));
             Assert.Equal((false, true), (missile.gameObject.activeSelf, line.gameObject.activeSelf));
         }

@@ -32,6 +32,11 @@ public class LevelTests
         Assert.True(StaticVariables.canShoot);
         Assert.Equal("aim", TutoController.currentTutorial);
         Assert.True(TutoController.tuto.TUT_aim.activeSelf);
+        // Temporary balls go back to the pool, each replaced by a ball at the origin.
+        for (var i = 0; i < 3; i++) Play.Pool.Spawn("ballBase").parent = main.tempBallContainer.transform;
+        main.cleanUptempBall();
+        Assert.Equal((0, 13), (main.tempBallContainer.transform.childCount, main.ballContainer.transform.childCount));
+        Assert.All(main.ballContainer.transform.Cast<Transform>(), b => Assert.Equal(StaticVariables.ballOrigine, b.localPosition));
     }
 
     [Fact]

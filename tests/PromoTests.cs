@@ -125,6 +125,24 @@ public class PromoTests
         Assert.False(StaticPromo.HavePromo);
     }
 
+    static Sprite[] ChestPictures() => new[] { StaticURLs.chestClose, StaticURLs.chestOpenTop, StaticURLs.chestOpenBottom };
+    static void NoChestPictures() => (StaticURLs.chestClose, StaticURLs.chestOpenTop, StaticURLs.chestOpenBottom, StaticURLs.havePicture) = (null, null, null, false);
+
+    [Fact]
+    public void OnlineTheRemoteChestPicturesDownloadAndCountAsThereOnceAllThreeAre()
+    {
+        using var web = new Web();
+        NoChestPictures();
+        HomeStart(3, ("URL_remoteChestClose", "http://promos.example/close.png"), ("URL_remoteChestOpenTop", "http://promos.example/top.png"), ("URL_remoteChestOpenBottom", "http://promos.example/bottom.png"));
+        Assert.True(StaticURLs.havePicture);
+        Assert.All(ChestPictures(), p => Assert.Equal(4, p.texture.width));
+        NoChestPictures();
+        StaticURLs.initDowload();
+        Assert.False(StaticURLs.havePicture);
+        Settle();
+        Assert.True(StaticURLs.havePicture);
+    }
+
     [Fact]
     public void TheMoroccanPanelShowsWhenTheRemoteSettingSaysSo()
     {
@@ -260,8 +278,13 @@ public class PromoTests
         Play.Seconds(0.15f);
         Assert.False(box.activeSelf || offer.gameObject.activeSelf);
         Assert.Equal(0, canvas.alpha);
+        StaticPromo.ShopPromo = false;
         offer.gameObject.SetActive(true);
-        Assert.True(box.activeSelf && offer.Go_ShopCTA.activeSelf);
+        Assert.True(box.activeSelf && !offer.Go_ShopCTA.activeSelf);
+        offer.gameObject.SetActive(false);
+        StaticPromo.ShopPromo = true;
+        offer.gameObject.SetActive(true);
+        Assert.True(offer.Go_ShopCTA.activeSelf);
         Assert.Equal(1.2f, box.transform.localScale.x);
         Play.Seconds(0.25f);
         Assert.InRange(canvas.alpha, 0.3f, 0.7f);

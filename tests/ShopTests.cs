@@ -49,6 +49,10 @@ public class ShopTests
 
         var chest = Item<ShopChestController>("awesome");
         Assert.Equal(new[] { "Awesome chest", "150", "200" }, new[] { chest.TXT_Title.text, chest.TXT_price.text, chest.TXT_Discount.text });
+        // The closed image takes its type's asset (none here), not what it showed before.
+        chest.chestCloseImg.sprite = new Sprite();
+        chest.init();
+        Assert.Null(chest.chestCloseImg.sprite);
         chest.clickItem();
         var desc = chest.ChestDescriptionRef;
         Assert.Equal(new[] { "Awesome chest", "150", "4000", "60" }, new[] { desc.TXT_title.text, desc.TXT_price.text, desc.TXT_gold.text, desc.TXT_cardAmount.text });

@@ -9,14 +9,13 @@ public class BlockTrigger: MonoBehaviour {
 	public lineattackScript ScriptLine;
 	
 	/// <summary>
-	/// Missile and beam hits subtract their damage here and also set collisionDommageValue for
-	/// collisionBlock; a missile is removed on hit, a beam passes through and can strike again.
+	/// Missile and beam hits set collisionDommageValue, which collisionBlock subtracts; a missile
+	/// is removed on hit, a beam passes through and can strike again.
 	/// </summary>
 	public virtual void OnTriggerEnter2D(Collider2D collision  ){
 
 		if (collision.gameObject.tag == "missile" )	{
 			ScriptMissile = (missile) collision.gameObject.GetComponent("missile");
-			blockScript.HP =  blockScript.HP - ScriptMissile.dommage;
 			blockScript.collisionDommageValue = ScriptMissile.dommage;
 			blockScript.collisionBlock();
 			ScriptMissile.killIt();	
@@ -24,7 +23,6 @@ public class BlockTrigger: MonoBehaviour {
 		}
 		if (collision.gameObject.tag == "line" )	{
 			ScriptLine = (lineattackScript) collision.gameObject.GetComponent("lineattackScript");
-			blockScript.HP =  blockScript.HP - ScriptLine.dommage;
 			blockScript.collisionDommageValue = ScriptLine.dommage;
 			blockScript.collisionBlock();
 		

@@ -173,6 +173,7 @@ public class BombBlockClass : MonoBehaviour
 	/// </summary>
 	public virtual void killMe()
 	{
+		isActive = false;
 		bombAnimator.SetBool("boom", true);
 		var bomb = PoolManager.Pools["objectPool"].Spawn("bomb");
 		var bomnGameObj = bomb.gameObject;
@@ -190,8 +191,8 @@ public class BombBlockClass : MonoBehaviour
 		dommageText.transform.DOScale(UnityEngine.Random.Range(0.8f, 1.5f), 0.2f).SetEase(Ease.OutElastic);
 		dommageText.transform.DOScale(0, 0.2f).SetDelay(0.2f).SetEase(Ease.InElastic);
 		dommageText.DOFade(1, 0);
-		// There is no isActive check, so every hit at HP below 1 sets off another blast.
-		if (HP < 1)
+		// killMe clears isActive, so a bomb block already blown up sets off no further blast.
+		if (HP < 1 && isActive)
 			killMe();
 		updateBloack();
 		GlowSprite.DOFade(0.9f, 0);

@@ -144,8 +144,9 @@ public class BossClass: MonoBehaviour {
 		dommageText.transform.DOScale(Random.Range(0.8f, 1.5f), 0.2f).SetEase(Ease.OutElastic);
 		dommageText.transform.DOScale(0, 0.2f).SetDelay(0.2f).SetEase(Ease.InElastic);
 		dommageText.DOFade(1,0);
-		// Any HP below 1 ends the boss, so overshooting damage still counts as a kill.
-		if (HP <1){
+		// Any HP below 1 ends the boss, so overshooting damage still counts as a kill; isActive is
+		// cleared by killMe, so a boss already dying is not killed again.
+		if (HP <1 && isActive){
 			StartCoroutine( killMe());
 		}
 		updateBloack();

@@ -374,15 +374,16 @@ public class gameManager : MonoBehaviour
 
     public virtual void cleanUptempBall()
     {
-        foreach(Transform child in tempBallContainer.transform)
+        // Walked from the last child, as each one leaves the container.
+        for (var i = tempBallContainer.transform.childCount - 1; i >= 0; i--)
         {
-            var obj = child;
+            var obj = tempBallContainer.transform.GetChild(i);
             obj.parent = StaticLocation.poolerGameObject.transform;
             PoolManager.Pools["objectPool"].Despawn(obj);
 			// Each temporary ball returned to the pool is replaced with a regular ball at the
 			// origin.
 			var temp = createBall();
-			temp.position = StaticVariables.ballOrigine;
+			temp.localPosition = StaticVariables.ballOrigine;
         }
     }
 
@@ -473,7 +474,8 @@ public class gameManager : MonoBehaviour
     {
         Transform child = null;
         ballContainer.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().DOFade(1, 0.5f);
-        for (var i = 0; i < StaticLocation.SpiralBallContainer.transform.childCount; i++)
+        // Walked from the last child, as each active one leaves the container.
+        for (var i = StaticLocation.SpiralBallContainer.transform.childCount - 1; i >= 0; i--)
         {
             child = StaticLocation.SpiralBallContainer.transform.GetChild(i);
             if (child.gameObject.activeSelf)

@@ -42,9 +42,11 @@ public class ShopChestController : MonoBehaviour
     /// </summary>
     public virtual void skinChest()
     {
+        Sprite close = (Sprite)Resources.Load(chestType + "Close", typeof(Sprite));
         Sprite openTop = (Sprite)Resources.Load(chestType + "OpenTop", typeof(Sprite));
         Sprite openBottom = (Sprite)Resources.Load(chestType + "OpenBottom", typeof(Sprite));
 
+        chestCloseImg.sprite = close;
         chestOpenTopImg.sprite = openTop;
         chestOpenTopBottom.sprite = openBottom;
 

@@ -26,9 +26,8 @@ public class UpgradePowerControler : MonoBehaviour
 
     public virtual void closeIt()
     {
-        canvasGroup.DOFade(0, 0.5f);
-        // Deactivating at once means the 0.5 s fade-out is never seen.
-        gameObject.SetActive(false);
+        // Deactivated once the 0.5 s fade-out has been seen.
+        canvasGroup.DOFade(0, 0.5f).OnComplete(() => gameObject.SetActive(false));
     }
 
     public  virtual void showUpgradeTutorial()

@@ -177,9 +177,9 @@ public class chestInGame : MonoBehaviour
 		dommageText.transform.DOScale(UnityEngine.Random.Range(0.8f, 1.5f), 0.2f).SetEase(Ease.OutElastic);
 		dommageText.transform.DOScale(0f, 0.2f).SetDelay(0.2f).SetEase(Ease.InElastic);
 		dommageText.DOFade(1f, 0f);
-		// Every hit that leaves HP below 1 sends the reward message and starts killMe again, so a
-		// hit during the despawn frame can trigger them twice.
-		if (HP < 1)
+		// isActive is cleared by killMe, so a hit during the despawn frame sends no second reward
+		// and starts no second kill.
+		if (HP < 1 && isActive)
 		{
 			StaticLocation.UiprogressInGame.SendMessage("openChestWinInGame");
 			StartCoroutine(killMe());

@@ -47,7 +47,7 @@ public class promoController : MonoBehaviour
 		// size, even if a close left it mid-scale.
 		BigPromoContainer.transform.DOScale(1.2f, 0f);
 		BigPromoContainer.transform.DOScale(1f, 1f).SetEase(Ease.OutElastic);
-		Go_ShopCTA.SetActive(true);
+		Go_ShopCTA.SetActive(false);
 		if (StaticPromo.ShopPromo == showShopCTA)
 		{
 			Go_ShopCTA.SetActive(true);

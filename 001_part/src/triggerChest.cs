@@ -15,9 +15,6 @@ public class triggerChest : MonoBehaviour
         if (collision.gameObject.tag == "missile")
         {
             ScriptMissile = (missile)collision.gameObject.GetComponent("missile");
-            // HP is lowered before collisionBlock runs, so that method sees the new value and the
-            // hit amount.
-            blockScript.HP = blockScript.HP - ScriptMissile.dommage;
             blockScript.collisionDommageValue = ScriptMissile.dommage;
             blockScript.collisionBlock();
             ScriptMissile.killIt();
@@ -28,7 +25,6 @@ public class triggerChest : MonoBehaviour
         if (collision.gameObject.tag == "line")
         {
             ScriptLine = (lineattackScript)collision.gameObject.GetComponent("lineattackScript");
-            blockScript.HP = blockScript.HP - ScriptLine.dommage;
             blockScript.collisionDommageValue = ScriptLine.dommage;
             blockScript.collisionBlock();
         }

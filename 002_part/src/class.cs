@@ -294,6 +294,7 @@ public class StaticURLs : MonoBehaviour {
 	static public Sprite chestOpenBottom;
 
 	static public void initLoadingExtra() {
+		initDowload();
 	}
 
 
@@ -329,20 +330,17 @@ public class StaticURLs : MonoBehaviour {
 		// "none".
 		if (tempURLremoteChestClose != "none") {
 
-			// These calls return iterators without StartCoroutine, so nothing downloads here.
-			loadImgInTexture(tempURLremoteChestClose,chestClose);
-			loadImgInTexture(tempURLremoteChestOpenTop,chestOpenTop);
-			loadImgInTexture(tempURLremoteChestOpenBottom,chestOpenBottom);
-
-			// Set as soon as the loads are requested, not when they finish.
-			havePicture = true;
+			// The downloads run on the game manager, as this class has only static members.
+			StaticLocation.gameManager.StartCoroutine(loadImgInTexture(tempURLremoteChestClose, sprite => chestClose = sprite));
+			StaticLocation.gameManager.StartCoroutine(loadImgInTexture(tempURLremoteChestOpenTop, sprite => chestOpenTop = sprite));
+			StaticLocation.gameManager.StartCoroutine(loadImgInTexture(tempURLremoteChestOpenBottom, sprite => chestOpenBottom = sprite));
 		}
 	}
 
 
 
 
-	static public IEnumerator loadImgInTexture(string path, Sprite quelImg) {
+	static public IEnumerator loadImgInTexture(string path, System.Action<Sprite> quelImg) {
 
 		WWW tempUrl = new WWW(path);
 
@@ -350,9 +348,9 @@ public class StaticURLs : MonoBehaviour {
 		yield return tempUrl;
 		// Pivot at the centre, 100 pixels per unit, sized to the full downloaded texture.
 		Sprite tempSprite = Sprite.Create(tempUrl.texture,new Rect(0, 0, tempUrl.texture.width, tempUrl.texture.height), new Vector2(0.5f,0.5f), 100.0f);
-		// Assigns the local parameter only, so the static sprite given by the caller stays
-		// unchanged.
-		quelImg = tempSprite;
+		// Hands the sprite to the caller's static; the pictures count as there once all three are.
+		quelImg(tempSprite);
+		havePicture = chestClose != null && chestOpenTop != null && chestOpenBottom != null;
 		Debug.Log("//////////////////////////////////////////////////////////////////////// load extraFinish");
 	}
 
