@@ -11,6 +11,8 @@ public class BlockTests
     static T Spawn<T>(gameManager main, string type, int hp, bool wall = false) => main.createBlock(type, 2, hp, wall).GetComponent<T>();
     static Transform[] Active(string prefab) => Scene.Pool.instances[prefab].Where(i => i.gameObject.activeSelf).ToArray();
     static Transform Mark(Vector2 at) => Active("wallCollision").Single(m => (Vector2)m.position == at);
+    // Exactly one blast stands there.
+    static void OneBlast(Vector2 at) => Assert.Single(Active("bomb"), b => (Vector2)b.position == at);
     static inGameFeedbackController Praise() => GameObject.Find("inGameFeedbackController").GetComponent<inGameFeedbackController>();
 
     // The player's shot (aim up, release, every ball gone), and the landing of every ball that
@@ -53,7 +55,7 @@ public class BlockTests
         var destroyed = StaticStats.blockDestroy;
         Play.Collide(block, Ball(main));
         Assert.Equal(destroyed + 1, StaticStats.blockDestroy);
-        Assert.Single(Active("bomb"), b => (Vector2)b.position == (Vector2)block.transform.position);
+        OneBlast(block.transform.position);
         Assert.True(block.gameObject.activeSelf);
         Play.Frames(1);
         Assert.False(block.gameObject.activeSelf);
@@ -142,7 +144,7 @@ public class BlockTests
         Play.Collide(bomb, Ball(main));
         Assert.Equal(true, bomb.bombAnimator.parameters["boom"]);
         Play.Collide(bomb, Ball(main));
-        Assert.Single(Active("bomb"), b => (Vector2)b.position == (Vector2)bomb.transform.position);
+        OneBlast(bomb.transform.position);
         Play.Trigger(bomb.GetComponentInChildren<boomBombBlock>(), block);
         Assert.Equal(100 - StaticVariables.baseBlockHP / 2, block.HP);
         bomb.SendMessage("deactivateBlock");
@@ -198,7 +200,7 @@ public class BlockTests
         Play.Trigger(ball, main.floorCollisionScript);
         var at = (Vector2)ball.position - new Vector2(0, 0.2f);
         Assert.NotNull(Mark(at));
-        Assert.Single(Active("bomb"), b => (Vector2)b.position == at);
+        OneBlast(at);
         Assert.Equal(hp - 1, main.floorCollisionScript.currentFloorHP);
         Play.Frames(2);
         Assert.False(ball.gameObject.activeSelf);
@@ -255,7 +257,7 @@ public class BlockTests
         bar.anim.parameters.Remove("MidGame");
         Play.Collide(chest, Ball(main));
         Assert.False(bar.anim.parameters.ContainsKey("MidGame"));
-        Assert.Single(Active("bomb"), b => (Vector2)b.position == (Vector2)chest.transform.position);
+        OneBlast(chest.transform.position);
         Play.Frames(1);
         Assert.False(chest.gameObject.activeSelf);
     }
@@ -271,7 +273,7 @@ public class BlockTests
         Assert.Equal(("5", "-10"), (boss.texField.text, boss.dommageText.text));
         Play.Collide(boss, Ball(main));
         Play.Collide(boss, Ball(main));
-        Assert.Single(Active("bomb"), b => (Vector2)b.position == (Vector2)boss.transform.position);
+        OneBlast(boss.transform.position);
         Play.Frames(1);
         Assert.False(boss.gameObject.activeSelf);
         // An animated creator takes the portrait's place.
