@@ -1,4 +1,4 @@
-// The power-up page (issue 9): the circle transition that opens it, its front and back cards, the
+// The power-up page: the circle transition that opens it, its front and back cards, the
 // ball card, the description pop-up and the ball page with its balls.
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// The shop (issue 10): the window that the circle transition opens, its gold packs (gems for gold)
+// The shop: the window that the circle transition opens, its gold packs (gems for gold)
 // and chests for gems with their description windows, the gem packs and promo chests bought
 // through the store stand-in, the flying coin and gem icons, and the offer's purchase listener.
 using UnityEngine;
