@@ -3,7 +3,6 @@ using System.Collections;
 using DG.Tweening;
 using UnityEngine.UI;
 using System;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class ChestUI : MonoBehaviour

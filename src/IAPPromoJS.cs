@@ -6,7 +6,6 @@ using UnityEngine.UI;
 using TMPro;
 using UnityEngine.Purchasing;
 using UnityEngine.Advertisements;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class IAPPromoJS : MonoBehaviour

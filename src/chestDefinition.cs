@@ -1,9 +1,7 @@
 using System;
-using Boo.Lang;
 using UnityEngine;
 using UnityScript.Lang;
 using Array = UnityScript.Lang.Array;
-using Runtime = Boo.Lang.Runtime;
 
 /// <summary>
 /// Builds one chest's rewards. Results live in the public fields and in the shared power
@@ -145,8 +143,6 @@ public class chestDefinition : MonoBehaviour
 		arrayCleanup(chest);
 		averageCardLevel = StaticVariables.CalculateAverageCardLevel(false);
 		averageCardAndBallLevel = StaticVariables.CalculateAverageCardLevel(useBall: true);
-		float cardsForLevel = Runtime.RuntimeServices.UnboxSingle(StaticVariables.CardPerlevelArray[averageCardLevel]);
-		float goldForLevel = Runtime.RuntimeServices.UnboxSingle(StaticVariables.GoldPerlevelArray[averageCardAndBallLevel]);
 		maxitem = 2;
 		minimumCardsType = 1;
 		StaticVariables.CurrentChestNum = Chesttype;
@@ -241,10 +237,10 @@ public class chestDefinition : MonoBehaviour
 			minimumCardsType = 2;
 			// The promo amounts come from remote settings. The gold range has equal bounds, so the
 			// gold is exactly promoGold.
-			int promoGold = Runtime.RuntimeServices.UnboxInt32(UnityEngine.RemoteSettings.GetInt("PromoChestGold"));
-			int promoGems = Runtime.RuntimeServices.UnboxInt32(UnityEngine.RemoteSettings.GetInt("PromoChestGems"));
-			int promoCards = Runtime.RuntimeServices.UnboxInt32(UnityEngine.RemoteSettings.GetInt("PromoChestCards"));
-			int promoBalls = Runtime.RuntimeServices.UnboxInt32(UnityEngine.RemoteSettings.GetInt("PromoChestBalls"));
+			int promoGold = UnityEngine.RemoteSettings.GetInt("PromoChestGold");
+			int promoGems = UnityEngine.RemoteSettings.GetInt("PromoChestGems");
+			int promoCards = UnityEngine.RemoteSettings.GetInt("PromoChestCards");
+			int promoBalls = UnityEngine.RemoteSettings.GetInt("PromoChestBalls");
 			GoldContaint = UnityEngine.Random.Range(promoGold, promoGold);
 			// Unity's integer Random.Range excludes the upper bound, so this gives promoCards to
 			// promoCards+9.
@@ -350,22 +346,22 @@ public class chestDefinition : MonoBehaviour
 	/// When any back power is unlocked, front and back are chosen 50/50. When neither list has
 	/// entries, the card is dropped.
 	/// </summary>
-	public virtual void createCard(object cardAmount)
+	public virtual void createCard(int cardAmount)
 	{
 		if (TempToPickArrayBack.length > 0)
 		{
 			if (StaticVariables.Percent(50f))
 			{
-				createFrontContaint(Runtime.RuntimeServices.UnboxInt32(cardAmount));
+				createFrontContaint(cardAmount);
 			}
 			else
 			{
-				createBackContaint(Runtime.RuntimeServices.UnboxInt32(cardAmount));
+				createBackContaint(cardAmount);
 			}
 		}
 		else if (TempToPickArrayFront.length > 0)
 		{
-			createFrontContaint(Runtime.RuntimeServices.UnboxInt32(cardAmount));
+			createFrontContaint(cardAmount);
 		}
 	}
 
@@ -375,13 +371,8 @@ public class chestDefinition : MonoBehaviour
 	/// </summary>
 	public virtual void createFrontContaint(int cardAmount)
 	{
-		int number = (int)Mathf.Floor(UnityEngine.Random.Range(0, TempToPickArrayFront.length));
-		object obj = TempToPickArrayFront[number];
-		if (!(obj is string))
-		{
-			obj = Runtime.RuntimeServices.Coerce(obj, typeof(string));
-		}
-		string namePower = (string)obj;
+		int number = UnityEngine.Random.Range(0, TempToPickArrayFront.length);
+		string namePower = (string)TempToPickArrayFront[number];
 		if (StaticVariables.powerFrontDic[namePower].currentLevel == 0)
 		{
 			StaticVariables.powerFrontDic[namePower].currentLevel = 1;
@@ -393,20 +384,15 @@ public class chestDefinition : MonoBehaviour
 
 	public virtual void createBackContaint(int cardAmount)
 	{
-		int numberrr = (int)Mathf.Floor(UnityEngine.Random.Range(0, TempToPickArrayBack.length));
-		object obj = TempToPickArrayBack[numberrr];
-		if (!(obj is string))
+		int number = UnityEngine.Random.Range(0, TempToPickArrayBack.length);
+		string namePower = (string)TempToPickArrayBack[number];
+		if (StaticVariables.powerBackDic[namePower].currentLevel == 0)
 		{
-			obj = Runtime.RuntimeServices.Coerce(obj, typeof(string));
+			StaticVariables.powerBackDic[namePower].currentLevel = 1;
+			StaticVariables.powerBackDic[namePower].isNew = 1;
 		}
-		string text = (string)obj;
-		if (StaticVariables.powerBackDic[text].currentLevel == 0)
-		{
-			StaticVariables.powerBackDic[text].currentLevel = 1;
-			StaticVariables.powerBackDic[text].isNew = 1;
-		}
-		StaticVariables.powerBackDic[text].isInChest = true;
-		StaticVariables.powerBackDic[text].tempCardamount += cardAmount;
+		StaticVariables.powerBackDic[namePower].isInChest = true;
+		StaticVariables.powerBackDic[namePower].tempCardamount += cardAmount;
 	}
 
 	/// <summary>

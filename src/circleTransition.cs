@@ -1,6 +1,5 @@
 using DG.Tweening;
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Boo.Lang.Runtime;
 using DG.Tweening;
 using TMPro;
 using UnityEngine.UI;

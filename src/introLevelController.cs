@@ -1,6 +1,5 @@
 using UnityEngine;
 using TMPro;
-using Boo.Lang;
 
 [System.Serializable]
 public class introLevelController : MonoBehaviour

@@ -1,10 +1,8 @@
 using System;
 using System.Collections;
-using Boo.Lang;
 using DG.Tweening;
 using TMPro;
 using UnityEngine;
-using Runtime = Boo.Lang.Runtime;
 
 /// <summary>
 /// Animates a card progress bar and counter up one card at a time.
@@ -25,7 +23,7 @@ public class numberAnimation : MonoBehaviour
 		float scaleTo = default(float);
 		// The card target for the given level. The bar fill is the count divided by this target,
 		// capped at 1.
-		int currentLevelLocal = Runtime.RuntimeServices.UnboxInt32(StaticVariables.CardPerlevelArray[currentLevel]);
+		int currentLevelLocal = Convert.ToInt32(StaticVariables.CardPerlevelArray[currentLevel]);
 		for (int i = 1; i < toAdd + 1; i++)
 		{
 			textField.SetText(from + i + "/" + currentLevelLocal);

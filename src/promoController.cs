@@ -3,7 +3,6 @@ using Firebase.Analytics;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.UI;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class promoController : MonoBehaviour

@@ -3,7 +3,6 @@ using UnityEngine;
 
 using TMPro;
 using PathologicalGames;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Counts balls that enter it; once ballReceive reaches ballneeded it releases that many new balls

@@ -1,7 +1,6 @@
 using DG.Tweening;
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 using TMPro;
 
 [System.Serializable]
@@ -77,16 +76,16 @@ public class timerController : MonoBehaviour
 		// under a minute "30sec". Later checks overwrite earlier ones, so their order matters.
 		if (TimerRunning.isEnd != true)
 		{
-			timeToEnd = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(TimerRunning.unbiasedRemaining.Hours.ToString(), "h "), TimerRunning.unbiasedRemaining.Minutes.ToString()), "min ");
+			timeToEnd = TimerRunning.unbiasedRemaining.Hours.ToString() + "h " + TimerRunning.unbiasedRemaining.Minutes.ToString() + "min ";
 
 			if (TimerRunning.unbiasedRemaining.Hours <= 0)
 			{
-				timeToEnd = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(TimerRunning.unbiasedRemaining.Minutes.ToString(), "min "), TimerRunning.unbiasedRemaining.Seconds.ToString()), "sec");
+				timeToEnd = TimerRunning.unbiasedRemaining.Minutes.ToString() + "min " + TimerRunning.unbiasedRemaining.Seconds.ToString() + "sec";
 			}
 
 			if (TimerRunning.unbiasedRemaining.Hours <= 0 && TimerRunning.unbiasedRemaining.Minutes <= 0)
 			{
-				timeToEnd = RuntimeServices.op_Addition(TimerRunning.unbiasedRemaining.Seconds.ToString(), "sec");
+				timeToEnd = TimerRunning.unbiasedRemaining.Seconds.ToString() + "sec";
 			}
 
 			if (TXT_timerUI != null)

@@ -114,7 +114,7 @@ public class ChestTests
     class Stacks : chestDefinition
     {
         public readonly List<int> stacks = new List<int>();
-        public override void createCard(object amount) { stacks.Add((int)amount); base.createCard(amount); }
+        public override void createCard(int amount) { stacks.Add(amount); base.createCard(amount); }
     }
 
     [Fact]
