@@ -140,7 +140,7 @@ public class inGameBombPU : MonoBehaviour
 		if (isFire)
 		{
 			dir = transform.GetComponent<Rigidbody2D>().velocity;
-			angle = Mathf.Atan2(dir.y, dir.x) * 57.29578f;
+			angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
 			visualContainer.transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
 		}
 	}

@@ -143,7 +143,7 @@ public class inGameF1 : MonoBehaviour
 		if (isFire)
 		{
 			dir = rigidBody.velocity;
-			angle = Mathf.Atan2(dir.y, dir.x) * 57.29578f;
+			angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
 			visualContainer.transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
 		}
 	}

@@ -98,7 +98,7 @@ public class inGameF2 : MonoBehaviour
 		{
 			// Faces the fixed aim direction, not the velocity, since the tween drives motion.
 			dir = StaticVariables.vectorShoot * StaticVariables.ballForce;
-			angle = Mathf.Atan2(dir.y, dir.x) * 57.29578f;
+			angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
 			transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
 		}
 	}

@@ -168,8 +168,8 @@ public class inGameballTypeBomb : MonoBehaviour
 		if (isFire)
 		{
 			dir = transform.GetComponent<Rigidbody2D>().velocity;
-			// 57.29578 converts radians to degrees, e.g. velocity (1,1) gives 45.
-			angle = Mathf.Atan2(dir.y, dir.x) * 57.29578f;
+			// Rad2Deg converts radians to degrees, e.g. velocity (1,1) gives 45.
+			angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
 			visualContainer.transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
 		}
 	}

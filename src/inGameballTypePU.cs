@@ -157,7 +157,7 @@ public class inGameballTypePU : MonoBehaviour
 		{
 			dir = transform.GetComponent<Rigidbody2D>().velocity;
 			// Radians to degrees, e.g. velocity (0,1) gives 90.
-			angle = Mathf.Atan2(dir.y, dir.x) * 57.29578f;
+			angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
 			visualContainer.transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
 		}
 	}
