@@ -85,17 +85,15 @@ public class BlockClass : MonoBehaviour
     {
         for (int i = 0; i < BlockSpriteArray.Length; i++)
         {
-            var o = 0;
             var tempColor = BlockSpriteArray[i].color;
-            tempColor.a = o;
+            tempColor.a = 0;
             BlockSpriteArray[i].color = tempColor;
             // object.Equals needs the boxed argument to be an int, so a different numeric type
             // never matches.
             if (object.Equals(i, quelSprite))
             {
-                var x = 1;
                 tempColor = BlockSpriteArray[i].color;
-                tempColor.a = x;
+                tempColor.a = 1;
                 BlockSpriteArray[i].color = tempColor;
             }
         }
@@ -216,8 +214,7 @@ public class BlockClass : MonoBehaviour
         StaticLocation.SoundManager.SFX_boumBlock();
         outlineImpact.DOScale(0, 0);
         var bomb = PoolManager.Pools["objectPool"].Spawn("bomb");
-        var bomnGameObj = bomb.gameObject;
-        var bomScript = (bombJS)bomnGameObj.GetComponent("bombJS");
+        var bomScript = (bombJS)bomb.gameObject.GetComponent("bombJS");
         bomb.position = transform.position;
         bomScript.boom();
         // The block is moved under the pooler before the frame wait and despawned only afterwards.

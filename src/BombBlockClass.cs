@@ -63,15 +63,13 @@ public class BombBlockClass : MonoBehaviour
 	{
 		for (int i = 0; i < BlockSpriteArray.Length; i++)
 		{
-			var o = 0;
 			var tempColor = BlockSpriteArray[i].color;
-			tempColor.a = o;
+			tempColor.a = 0;
 			BlockSpriteArray[i].color = tempColor;
 			if (object.Equals(i, quelSprite))
 			{
-				var x = 1;
 				tempColor = BlockSpriteArray[i].color;
-				tempColor.a = x;
+				tempColor.a = 1;
 				BlockSpriteArray[i].color = tempColor;
 			}
 		}
@@ -176,8 +174,7 @@ public class BombBlockClass : MonoBehaviour
 		isActive = false;
 		bombAnimator.SetBool("boom", true);
 		var bomb = PoolManager.Pools["objectPool"].Spawn("bomb");
-		var bomnGameObj = bomb.gameObject;
-		var bomScript = (bombJS)bomnGameObj.GetComponent("bombJS");
+		var bomScript = (bombJS)bomb.gameObject.GetComponent("bombJS");
 		bomb.position = transform.position;
 		bomScript.boom();
 	}

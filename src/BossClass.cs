@@ -103,13 +103,11 @@ public class BossClass: MonoBehaviour {
 		isActive = true;
 		anim.SetBool("Play", true);
 		dommageText.DOFade(0,0);
-		var lightDurationWarn= 0 ;
 		updateBloack();
 	}
 
 	public virtual void  updateBloack (){
-		var num = HP.ToString() ;
-		texField.SetText(num);
+		texField.SetText(HP.ToString());
 	}
 	
 
@@ -119,9 +117,8 @@ public class BossClass: MonoBehaviour {
 	public virtual IEnumerator  killMe (){
 		anim.SetBool("Play", false);
 		var bomb = PoolManager.Pools["objectPool"].Spawn("bomb");
-		var bombobj = bomb.gameObject;
 		
-		bombJS bomScript = (bombJS) bombobj.GetComponent("bombJS");
+		bombJS bomScript = (bombJS) bomb.gameObject.GetComponent("bombJS");
 		bomb.position = transform.position;
 		bomScript.boom();
 		transform.parent = StaticLocation.poolerGameObject.transform;

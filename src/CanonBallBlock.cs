@@ -23,8 +23,6 @@ public class CanonBallBlock: MonoBehaviour {
 		visual.Rotate( new Vector3(0,0,angle));
 		Vector3 visualPosition = visual.position;
 		visualPosition.x = position.x;
-		visual.position = visualPosition;
-		visualPosition = visual.position;
 		visualPosition.y = position.y;
 		visual.position = visualPosition;
 		bombVisual =  PoolManager.Pools["objectPool"].Spawn("bomb");
@@ -48,12 +46,7 @@ public class CanonBallBlock: MonoBehaviour {
 	public virtual IEnumerator  killMe (){
 		rigidBody.isKinematic = true;
 
-		Vector2 velocity = rigidBody.velocity;
-		velocity.y = 0;
-		rigidBody.velocity = velocity;
-		velocity = rigidBody.velocity;
-		velocity.x = 0;
-		rigidBody.velocity = velocity;
+		rigidBody.velocity = new Vector2(0, 0);
 		yield return new WaitForSeconds(0.01f);
 		PoolManager.Pools["objectPool"].Despawn(this.transform);
 	}

@@ -15,7 +15,6 @@ public class DespawnForAnim : MonoBehaviour
 	public void killIt()
 	{
 		
-		var ChestPool = PoolManager.Pools["objectPool"];
-		ChestPool.Despawn(transform);
+		PoolManager.Pools["objectPool"].Despawn(transform);
 	}
 }

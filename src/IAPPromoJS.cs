@@ -79,7 +79,6 @@ public class IAPPromoJS : MonoBehaviour
 	/// downloads and shows the promo image.
 	/// </summary>
 	public virtual IEnumerator  initPromo ( string what  ){
-		bool enable = true;
 		bool connection = false;
 		//if we want promo
 		WWW www = null;
@@ -87,7 +86,7 @@ public class IAPPromoJS : MonoBehaviour
 			// Entries are appended on every call and never cleared, so an active promo appears
 			// once per call and later draws favour it.
 			for (int i = 0; i < promoList.Count; i++) {
-				if (promoList[i].actif == enable) {
+				if (promoList[i].actif) {
 					availablePromo.Add(promoList[i]);
 				}
 			} 
@@ -98,7 +97,7 @@ public class IAPPromoJS : MonoBehaviour
 			}
 			// Random.Range with int bounds excludes the max, so with 3 promos the index is 0, 1 or
 			// 2.
-			int randomNum = Mathf.FloorToInt(Random.Range(0,availablePromo.Count));
+			int randomNum = Random.Range(0,availablePromo.Count);
 			BigImgUrl = availablePromo[randomNum].url;
 			IAPbutton.productId = availablePromo[randomNum].prodId;
 			www = new WWW("http://google.com");
@@ -211,8 +210,6 @@ public class IAPPromoJS : MonoBehaviour
 	/// interval triggers a promo, so both can run in one call.
 	/// </summary>
 	public virtual void  checkIfIAPPromoAvailable ( bool isLose  ){
-		bool enable = true;
-
 				Debug.Log("StaticVariables.currentLevel =" + StaticVariables.currentLevel);
 				Debug.Log("PROMO_levelStart =" + PROMO_levelStart);
 		if (StaticVariables.currentLevel >6 && StaticVariables.currentLevel<10) {

@@ -158,8 +158,7 @@ public class PUupdatePage : MonoBehaviour
             CTAuse.interactable = true;
             CTAupgrade.gameObject.GetComponent<CanvasGroup>().alpha = 1;
             imageCard.sprite = refLogic.powerUpRef.powerUpSprite;
-            Color newCardColor = new Color(1, 1, 1, 1);
-            imageCard.color = newCardColor;
+            imageCard.color = new Color(1, 1, 1, 1);
             currentDommageText.transform.parent.gameObject.SetActive(true);
             cardBarre.transform.parent.gameObject.GetComponent<CanvasGroup>().alpha = 1;
             
@@ -187,8 +186,7 @@ public class PUupdatePage : MonoBehaviour
             CTAuse.interactable = false;
             CTAupgrade.gameObject.GetComponent<CanvasGroup>().alpha = 0;
             imageCard.sprite = refLogic.powerUpRef.powerUpSprite;
-            Color newCardColor = new Color(0.3f, 0.3f, 0.3f, 1);
-            imageCard.color = newCardColor;
+            imageCard.color = new Color(0.3f, 0.3f, 0.3f, 1);
             currentDommageText.transform.parent.gameObject.SetActive(false);
             cardBarre.transform.parent.gameObject.GetComponent<CanvasGroup>().alpha = 0.18f;
         }

@@ -76,15 +76,13 @@ public class UIUpdateBalls : MonoBehaviour
 	 }
 
 	  virtual public void updateIt(){
-		  float delayF;
         //anim
         if(StaticVariables.currentGold >= CurrentPrice )
         {
             // Each ball is delayed by 0.05 s times its index; for example the fourth ball starts
             // at 0.15 s.
             for(int i2=0; i2<LocalballsAmount && i2<arrayUiball.Count; i2++){
-            delayF=i2*0.05f;
-            arrayUiball[i2].upgradeIt( delayF );
+            arrayUiball[i2].upgradeIt(i2 * 0.05f);
             }
             //definition des var
             StaticVariables.currentBallStreng++;

@@ -9,12 +9,11 @@ public class VFX_blockCollision : MonoBehaviour {
     public Vector2 positionGlobal;
     public    virtual void visualCollision(Vector2 position,int angle)
     {
-        Transform GO = PathologicalGames.PoolManager.Pools["objectPool"].Spawn("wallCollision");
-        GO.Rotate(new Vector3(0, 0, angle));
-        GO.position = new Vector3(position.x,GO.position.y,GO.position.z);
-        GO.position = new Vector3(GO.position.x, position.y, GO.position.z);
+        Transform visual = PathologicalGames.PoolManager.Pools["objectPool"].Spawn("wallCollision");
+        visual.Rotate(new Vector3(0, 0, angle));
+        visual.position = new Vector3(position.x, position.y, visual.position.z);
         // Parented under the shared container after spawning so all hit effects live in one place.
-        GO.parent = StaticLocation.collisionContainer;
+        visual.parent = StaticLocation.collisionContainer;
     }
     public VFX_blockCollision()
     {

@@ -8,10 +8,8 @@ public class YTHomeDisplay : MonoBehaviour
 	
 	public void Start()
 	{
-		bool temp = true;
 		// With no remote value this reads false, so the panel stays hidden.
-		bool remoteRef = RemoteSettings.GetBool("PlayerMaroc");
-		if (remoteRef == temp)
+		if (RemoteSettings.GetBool("PlayerMaroc"))
 		{
 			Maroc_container.SetActive(true);
 		}

@@ -60,9 +60,8 @@ public class ballScript : MonoBehaviour
         RigidBody.isKinematic = true;
         RigidBody.velocity = new Vector2(0, 0);
         StaticVariables.floorCollisionAmount++;
-        int offscreenX = 15000;
         Vector3 position = gameObject.transform.position;
-        position.x = offscreenX;
+        position.x = 15000;
         gameObject.transform.position = position;
     }
 

@@ -101,9 +101,7 @@ public class chestDefinition : MonoBehaviour
 	/// </summary>
 	public virtual int calculateGold(int goldMinimum)
 	{
-		int result = 0;
-		result = (int)UnityEngine.Random.Range((float)goldMinimum, (float)goldMinimum * 1.7f);
-		return result;
+		return (int)UnityEngine.Random.Range(goldMinimum, goldMinimum * 1.7f);
 	}
 
 	/// <summary>
@@ -111,9 +109,7 @@ public class chestDefinition : MonoBehaviour
 	/// </summary>
 	public virtual int calculateMaxCard(int perCardmini)
 	{
-		int result = 0;
-		result = (int)Mathf.Ceil(UnityEngine.Random.Range((float)perCardmini * 1.1f, (float)perCardmini * 1.5f));
-		return result;
+		return (int)Mathf.Ceil(UnityEngine.Random.Range(perCardmini * 1.1f, perCardmini * 1.5f));
 	}
 
 	/// <summary>
@@ -137,10 +133,9 @@ public class chestDefinition : MonoBehaviour
 			Chesttype = "mindBlowing";
 		}
 		if (Chesttype == "PromoAwesome") Chesttype = "awesome_offer";
-		string chest = Chesttype;
 		// This must run before any card is picked. It reloads the rules, empties the pick lists
 		// and clears each power's chest flags and counts.
-		arrayCleanup(chest);
+		arrayCleanup(Chesttype);
 		averageCardLevel = StaticVariables.CalculateAverageCardLevel(false);
 		averageCardAndBallLevel = StaticVariables.CalculateAverageCardLevel(useBall: true);
 		maxitem = 2;
@@ -313,11 +308,10 @@ public class chestDefinition : MonoBehaviour
 		{
 			// The integer Range excludes maxitem, so there are at most maxitem-1 stacks. If
 			// maxitem is not above minimumCardsType, the result is minimumCardsType.
-			float i = Mathf.Round((float)UnityEngine.Random.Range(minimumCardsType, maxitem));
-			int j = default(int);
+			float i = Mathf.Round(UnityEngine.Random.Range(minimumCardsType, maxitem));
+			int j = 0;
 			int remainingAmount = maxTotalcardAmount;
-			j = 0;
-			while ((float)j < i)
+			while (j < i)
 			{
 				// Keeps later stacks at one card or more even after earlier stacks used up the
 				// total. Because of this, the total handed out can exceed maxTotalcardAmount.
@@ -325,13 +319,13 @@ public class chestDefinition : MonoBehaviour
 				{
 					remainingAmount = 1;
 				}
-				if ((float)j < i - 1f)
+				if (j < i - 1f)
 				{
 					// For example, with 20 remaining this draws from 1 to 6 and rounds up to 1 to
 					// 6.
-					cardAmounte = (int)Mathf.Ceil(UnityEngine.Random.Range((float)1, (float)remainingAmount * 0.3f));
+					cardAmounte = (int)Mathf.Ceil(UnityEngine.Random.Range(1f, remainingAmount * 0.3f));
 				}
-				if ((float)j == i - 1f)
+				if (j == i - 1f)
 				{
 					cardAmounte = remainingAmount;
 				}

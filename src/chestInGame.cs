@@ -118,16 +118,13 @@ public class chestInGame : MonoBehaviour
 
 	public virtual void init()
 	{
-		Vector3 position = default(Vector3);
 		// The chest tutorial shows only once. Its flag is saved to PlayerPrefs straight away, so
 		// it is not shown again after a restart.
 		if (StaticVariables.Tuto_chest == 0)
 		{
 			StaticVariables.Tuto_chest = 1;
 			PlayerPrefs.SetInt(StaticVariables.PrefTuto_chest, StaticVariables.Tuto_chest);
-			float x = base.gameObject.transform.position.x;
-			Vector3 position2 = base.gameObject.transform.position;
-			position = new Vector3(x, position2.y - 1f, 0f);
+			Vector3 position = new Vector3(base.gameObject.transform.position.x, base.gameObject.transform.position.y - 1f, 0f);
 			TutoController.showTutorial("chest", position);
 		}
 		skinChest(StaticVariables.CurrentChestNum);
@@ -142,8 +139,7 @@ public class chestInGame : MonoBehaviour
 
 	public virtual void updateBloack()
 	{
-		string text = HP.ToString();
-		texField.SetText(text);
+		texField.SetText(HP.ToString());
 	}
 
 	/// <summary>
@@ -154,8 +150,7 @@ public class chestInGame : MonoBehaviour
 	{
 		anim.SetBool("Play", value: false);
 		Transform bomb = PoolManager.Pools["objectPool"].Spawn("bomb");
-		GameObject bomnGameObj = bomb.gameObject;
-		bombJS bomScript = (bombJS)bomnGameObj.GetComponent("bombJS");
+		bombJS bomScript = (bombJS)bomb.gameObject.GetComponent("bombJS");
 		bomb.position = base.transform.position;
 		bomScript.boom();
 		base.transform.parent = StaticLocation.poolerGameObject.transform;
@@ -171,8 +166,7 @@ public class chestInGame : MonoBehaviour
 	public virtual void collisionBlock()
 	{
 		HP -= collisionDommageValue;
-		string text = "-" + collisionDommageValue;
-		dommageText.SetText(text);
+		dommageText.SetText("-" + collisionDommageValue);
 		dommageText.transform.DOScale(0f, 0f);
 		dommageText.transform.DOScale(UnityEngine.Random.Range(0.8f, 1.5f), 0.2f).SetEase(Ease.OutElastic);
 		dommageText.transform.DOScale(0f, 0.2f).SetDelay(0.2f).SetEase(Ease.InElastic);

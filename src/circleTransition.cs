@@ -37,7 +37,7 @@ public class circleTransition : MonoBehaviour
 		img_circle.DOFade(1f, 0.2f);
 		// After the 0.2s fade-in, the colour shifts to a fixed blue over 0.15s, overriding the
 		// caller's colour.
-		img_circle.DOColor(StaticVariables.Color255((float)14, (float)17, (float)129, (float)255), 0.15f).SetDelay(0.2f);
+		img_circle.DOColor(StaticVariables.Color255(14, 17, 129, 255), 0.15f).SetDelay(0.2f);
 		img_circle.transform.position = position;
 		img_circle.transform.DOScale(0f, 0f);
 		// The page behind is opened only when the circle reaches full scale, so it is switched on

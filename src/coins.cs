@@ -45,7 +45,6 @@ public class coins : MonoBehaviour
 
 	public virtual void OnCollisionEnter2D(Collision2D coll)
 	{
-		bool status = true;
-		if (checkCollision == status && coll.gameObject.tag == "ball") killIt();
+		if (checkCollision && coll.gameObject.tag == "ball") killIt();
 	}
 }

@@ -18,12 +18,9 @@ public class createGradient : MonoBehaviour
 
 	public virtual void Start()
 	{
-		Gradient gradient = null;
-		GradientColorKey[] colorKey = null;
-		GradientAlphaKey[] alphaKey = null;
-		gradient = new Gradient();
+		Gradient gradient = new Gradient();
 		// Five evenly spaced colour keys at 0, 0.25, 0.5, 0.75 and 1. color6 is not used.
-		colorKey = new GradientColorKey[5];
+		GradientColorKey[] colorKey = new GradientColorKey[5];
 		colorKey[0].color = color1;
 		colorKey[0].time = 0f;
 		colorKey[1].color = color2;
@@ -34,7 +31,7 @@ public class createGradient : MonoBehaviour
 		colorKey[3].time = 0.75f;
 		colorKey[4].color = color5;
 		colorKey[4].time = 1f;
-		alphaKey = new GradientAlphaKey[2];
+		GradientAlphaKey[] alphaKey = new GradientAlphaKey[2];
 		// Alpha runs from 0.5 at the start of the gradient to fully opaque at the end.
 		alphaKey[0].alpha = 0.5f;
 		alphaKey[0].time = 0f;

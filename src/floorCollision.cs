@@ -71,17 +71,14 @@ public class floorCollision : MonoBehaviour
 		{
 			BlockCollisionAmount = 0;
 			wallDomageText.transform.DOScale(0, 0);
-			string a;
 			// The damage popup only shows for totals from 1 to 1999.
 			if (totalCollisionDommage > 0 && totalCollisionDommage < 2000)
 			{
-				a = ("-" + totalCollisionDommage);
-				wallDomageText.SetText(a);
+				wallDomageText.SetText("-" + totalCollisionDommage);
 				wallDomageText.transform.DOScale(1, 1).SetEase(Ease.OutElastic);
 				wallDomageText.transform.DOScale(0, 0.2f).SetEase(Ease.OutElastic).SetDelay(1.5f);
 			}
-			string t = currentFloorHP.ToString();
-			textHPWall.SetText(t);
+			textHPWall.SetText(currentFloorHP.ToString());
 			// Fraction of HP left. For example, 30 of 120 gives a bar scale of 0.25. Values at or
 			// below zero show as an empty bar.
 			float amount = ((currentFloorHP * 1f) / (StaticVariables.maxFloorHP * 1f));
@@ -115,11 +112,11 @@ public class floorCollision : MonoBehaviour
 		if (other.gameObject.tag == "block")
 		{
 			BlockCollisionAmount++;
-			wallBreaker value = other.gameObject.GetComponent<wallBreaker>();
+			wallBreaker wallBreaker = other.gameObject.GetComponent<wallBreaker>();
 			// Blocks carry their own damage through wallBreaker. A block without that component
 			// makes this throw.
-			currentFloorHP -= value.amount;
-			totalCollisionDommage += value.amount;
+			currentFloorHP -= wallBreaker.amount;
+			totalCollisionDommage += wallBreaker.amount;
 			other.gameObject.SendMessage("killMe");
 		}
 		if (other.gameObject.tag == "ballBlock")
@@ -143,7 +140,6 @@ public class floorCollision : MonoBehaviour
 			Rigidbody2D rb = coll.gameObject.GetComponent<Rigidbody2D>();
 			rb.isKinematic = true;
 			rb.velocity = new Vector2(0, 0);
-			SpriteRenderer sptw = null;
 			// Snaps the ball onto the floor line so every ball rests at the same height.
 			Vector3 ballPos = coll.gameObject.transform.localPosition;
 			ballPos.y = StaticVariables.FloorY;
@@ -152,8 +148,7 @@ public class floorCollision : MonoBehaviour
 			if (!isTheFirst)
 			{
 				coll.gameObject.transform.DOMoveX(StaticVariables.ballOrigine.x, 10).SetEase(Ease.InQuint).SetSpeedBased();
-				sptw = coll.gameObject.GetComponent<SpriteRenderer>();
-				sptw.DOFade(0, 0.4f).SetDelay(0.2f);
+				coll.gameObject.GetComponent<SpriteRenderer>().DOFade(0, 0.4f).SetDelay(0.2f);
 			}
 			// The first ball to land stays where it is and becomes the origin for the next shot.
 			if (isTheFirst)

@@ -5,8 +5,6 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 
-using SpawnPoolsCurrencies = PathologicalGames.PoolManager;
-
 [Serializable]
 public class flyingCurrency : MonoBehaviour
 {
@@ -75,7 +73,7 @@ public class flyingCurrency : MonoBehaviour
 		i = 0;
 		while (i < amount)
 		{
-			transformGO = SpawnPoolsCurrencies.Pools["objectPool"].Spawn(typeToSpawn);
+			transformGO = PoolManager.Pools["objectPool"].Spawn(typeToSpawn);
 			
 			transformGO.parent = container;
 			
@@ -88,24 +86,24 @@ public class flyingCurrency : MonoBehaviour
 			endPosition = RectTransformUtility.PixelAdjustPoint(endPosTrans.position, container, canvas);
 			endPosition.y = endPosition.y + -0.2f;
 			// The scatter offset is integer -2 to 1 per axis, since int Range excludes the max.
-			randomMove = startPosition + new Vector2((float)UnityEngine.Random.Range(-2, 2), (float)UnityEngine.Random.Range(-2, 2));
+			randomMove = startPosition + new Vector2(UnityEngine.Random.Range(-2, 2), UnityEngine.Random.Range(-2, 2));
 			
 			canvasGroup = transformGO.gameObject.GetComponent<CanvasGroup>();
 			
 			canvasGroup.alpha = 0f;
-			canvasGroup.DOFade(1f, speed * 0.5f).SetDelay((float)i * delay);
+			canvasGroup.DOFade(1f, speed * 0.5f).SetDelay(i * delay);
 			
 			transformGO.DOMove(startPosition, 0f);
 			
-			transformGO.DOScale(UnityEngine.Random.Range(RandomSmall, 1.5f), speed * 0.5f).SetEase(Ease.OutElastic).SetDelay((float)i * delay);
+			transformGO.DOScale(UnityEngine.Random.Range(RandomSmall, 1.5f), speed * 0.5f).SetEase(Ease.OutElastic).SetDelay(i * delay);
 			
-			transformGO.DOMove(randomMove, speed).SetDelay((float)i * delay);
+			transformGO.DOMove(randomMove, speed).SetDelay(i * delay);
 			
 			// Timeline per icon with speed 0.5: scatter 0 to 0.5s, fly to the counter 0.5 to 1s,
 			// shrink to zero 1 to 1.5s, all shifted by the stagger.
-			transformGO.DOMove(endPosition, speed).SetDelay(speed + (float)i * delay).SetEase(Ease.InQuad).OnComplete(bounceIt);
+			transformGO.DOMove(endPosition, speed).SetDelay(speed + i * delay).SetEase(Ease.InQuad).OnComplete(bounceIt);
 			
-			transformGO.DOScale(0f, speed).SetDelay(speed * 2f + (float)i * delay);
+			transformGO.DOScale(0f, speed).SetDelay(speed * 2f + i * delay);
 			i++;
 		}
 	}
@@ -117,8 +115,7 @@ public class flyingCurrency : MonoBehaviour
 
 	public void killObj(Transform objToKill)
 	{
-		var ChestPool = SpawnPoolsCurrencies.Pools["objectPool"];
-		ChestPool.Despawn(objToKill);
+		PoolManager.Pools["objectPool"].Despawn(objToKill);
 	}
 
 	/// <summary>

@@ -27,7 +27,7 @@ public class gameManager : MonoBehaviour
     public Transform ballBase;
     public Camera mainCameraObj;
     public Transform mainCamera;
-    public float mainCameraHomeY = ((float)(- 3.34));
+    public float mainCameraHomeY = -3.34f;
     public float mainCameraGameY = 8.35f;
     public float mainCameraFOVInt = 7.5f;
     public float mainCameraFOVGame = 6.42f;
@@ -136,7 +136,6 @@ public class gameManager : MonoBehaviour
 		while(i < nbLine) {
 
 			var tempHP = StaticVariables.baseBlockHP;
-            var baseTempHP = tempHP;
             if (StaticVariables.Percent(pourcentageSpare))
                 tempHP = (int) (tempHP * Random.Range(1.5f, StaticRules.maxMultiplier));
 
@@ -159,7 +158,7 @@ public class gameManager : MonoBehaviour
             if (currLigne == nbLine - 1) {
                 // The int overload excludes the upper bound: Range(0, 5) gives 0 to 4, so the boss
                 // never takes column 5.
-                var posInTile = (int) Random.Range(0, arrayTile.length - 1);
+                var posInTile = Random.Range(0, arrayTile.length - 1);
                 var boss = new ObjInLigne("Boss", StaticVariables.baseBossHP, posInTile, false);
                 arraySingleLine.Add(boss);
             } else {
@@ -452,10 +451,8 @@ public class gameManager : MonoBehaviour
     }
     public virtual void checkIfEnd()
     {
-        int MAX = 0;
         foreach (var block in GameObject.FindGameObjectsWithTag("block"))
         {
-            MAX++;
             // Any block that has moved below y = -7 loses the level.
             if (!(block.transform.position.y >= -7))
                 isOver = true;
@@ -535,21 +532,21 @@ public class gameManager : MonoBehaviour
 				{
 				    if (!levelEnd) {
 				        if (line[i].typeOf == "Block")
-							createBlock("Block",(float) line[i].position,line[i].HP, line[i].asWall);
+							createBlock("Block",line[i].position,line[i].HP, line[i].asWall);
 				        
 				        if (line[i].typeOf == "spiralBlock") {
 				            var SpiralNeed = (int) Random.Range(StaticVariables.currentBallAmount * 0.5f, StaticVariables.currentBallAmount * 1.5f);
-							createBlock("spiralBlock", (float) line[i].position, SpiralNeed,line[i].asWall);
+							createBlock("spiralBlock", line[i].position, SpiralNeed,line[i].asWall);
 				        }
 
 				        if (line[i].typeOf == "bombBlock")
-							createBlock("bombBlock", (float) line[i].position,line[i].HP,line[i].asWall);
+							createBlock("bombBlock", line[i].position,line[i].HP,line[i].asWall);
 				        
 				        if (line[i].typeOf == "shootingBlock")
-							createBlock("shootingBlock",(float) line[i].position,line[i].HP,line[i].asWall);
+							createBlock("shootingBlock",line[i].position,line[i].HP,line[i].asWall);
 						
 						if (line[i].typeOf == "chest")
-					        createObj("IngameChest",(float) line[i].position,line[i].HP, line[i].asWall);
+					        createObj("IngameChest",line[i].position,line[i].HP, line[i].asWall);
 				        
 				    } 
 						
@@ -557,10 +554,9 @@ public class gameManager : MonoBehaviour
 					if (line[i].typeOf == "Boss")
 					{
 					    inLevelTextController.controller.playBossLine();
-						var boss = createBlock ("Boss1",(float) line [i].position, line[i].HP, false);
+						var boss = createBlock ("Boss1",line[i].position, line[i].HP, false);
 						// Blocks spawn at local y 1, and the boss is moved to y 0.
-						var bossZpos = 0;
-                        boss.localPosition = new Vector3(boss.localPosition.x, bossZpos, boss.localPosition.z);
+                        boss.localPosition = new Vector3(boss.localPosition.x, 0, boss.localPosition.z);
 					}
 						
 					
@@ -571,11 +567,9 @@ public class gameManager : MonoBehaviour
             StaticLocation.SoundManager.SFX_wooshNextLine();
 			foreach(Transform child in worldContainer.transform)
             {
-                var obj = child;
                 // Every object in the field, including the freshly spawned line, moves down one
                 // unit per wave over 0.5 s.
-                var MoveTo = obj.position.y - 1;
-				obj.DOMoveY(MoveTo, 0.5f, false);
+				child.DOMoveY(child.position.y - 1, 0.5f, false);
 			}
             // currentLine is advanced before checkWin, so a win needs a line beyond maxLine with
             // an empty field.
@@ -737,19 +731,17 @@ public class gameManager : MonoBehaviour
     {
         foreach(Transform child in worldContainer.transform)
         {
-            var obj = child;
-            obj.gameObject.SendMessage("killMe");
-            obj.transform.parent = StaticLocation.poolerGameObject.transform;
+            child.gameObject.SendMessage("killMe");
+            child.parent = StaticLocation.poolerGameObject.transform;
             // The wait after each child lets killMe finish before the next object is reset.
             yield return new WaitForSeconds(0.01f);
         }
         foreach(Transform child in ballContainer.transform)
         {
-            var balls = child;
-            balls.transform.parent = StaticLocation.poolerGameObject.transform;
+            child.parent = StaticLocation.poolerGameObject.transform;
             // Each ball is despawned one frame after leaving the container.
             yield return new WaitForEndOfFrame();
-            PoolManager.Pools["objectPool"].Despawn(balls);
+            PoolManager.Pools["objectPool"].Despawn(child);
         }
     }
 
@@ -811,10 +803,8 @@ public class gameManager : MonoBehaviour
             else
                 mainCameraObj.DOOrthoSize(mainCameraFOVInt,0.5f);
             
-            var ballOriginX = StaticVariables.ballOrigine.x;
-            var ballOriginY = StaticVariables.ballOrigine.y;
-            var posVector = new Vector2(ballOriginX,
-                ballOriginY + ballContainer.transform.position.y );
+            var posVector = new Vector2(StaticVariables.ballOrigine.x,
+                StaticVariables.ballOrigine.y + ballContainer.transform.position.y);
             var shootVector = mousePosition - posVector;
             var distance = shootVector.magnitude;
             // If the pointer sits exactly on the origin, the distance is 0 and the direction
@@ -919,8 +909,7 @@ public class gameManager : MonoBehaviour
         shootVector /= distance;
         StaticVariables.vectorShoot = shootVector;
         powerUpLogic PULogic = null;
-        var shootLocalPosition = new Vector3();
-        shootLocalPosition = StaticVariables.ballOrigine;
+        var shootLocalPosition = StaticVariables.ballOrigine;
         StaticVariables.addFloorCollision = 0;
         // The front power-up fires first and delays the balls by one ballDelay. Its
         // floor-collision bonus is added to a total reset just above.
@@ -952,7 +941,7 @@ public class gameManager : MonoBehaviour
                 counterBalls.SetText("x" + (StaticVariables.currentBallAmount - i));
                 if (counterNum == 1)
                     counterBalls.DOFade(0f, 1f);
-                var tempball = ballContainer.transform.GetChild(i) as Transform;
+                var tempball = ballContainer.transform.GetChild(i);
                 tempball.transform.localPosition = shootLocalPosition;
                 tempball.SendMessage("fadeIn");
                 tempball.gameObject.GetComponent<Rigidbody2D>().isKinematic = false;

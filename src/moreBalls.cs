@@ -1,7 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using PathologicalGames;
-using UnityEngine;
 
 [System.Serializable]
 public class moreBalls : MonoBehaviour
@@ -18,8 +17,7 @@ public class moreBalls : MonoBehaviour
 	public GameObject tempBallContainer;
 	
 	public virtual void  Start (){
-		GameObject backGridgetWind = GameObject.Find("backGrid");
-		grid = (VectorGrid)(backGridgetWind.GetComponent("VectorGrid"));
+		grid = (VectorGrid)GameObject.Find("backGrid").GetComponent("VectorGrid");
 		tempBallContainer = GameObject.Find("tempBallContainer");	
 	}
 	
@@ -73,8 +71,7 @@ public class moreBalls : MonoBehaviour
 	/// </summary>
 	public virtual void  despawn (){
 		actif = false;
-		string poolName = "objectPool";
-		PathologicalGames.PoolManager.Pools[poolName].Despawn(transform);
+		PathologicalGames.PoolManager.Pools["objectPool"].Despawn(transform);
 		transform.parent = StaticLocation.poolerGameObject.transform;
 	}
 

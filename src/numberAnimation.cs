@@ -27,8 +27,8 @@ public class numberAnimation : MonoBehaviour
 		for (int i = 1; i < toAdd + 1; i++)
 		{
 			textField.SetText(from + i + "/" + currentLevelLocal);
-			float fromForScale = (float)(from + i) + (float)0;
-			float currentLevelamountForScale = (float)currentLevelLocal + (float)0;
+			float fromForScale = from + i;
+			float currentLevelamountForScale = currentLevelLocal;
 			scaleTo = fromForScale / currentLevelamountForScale;
 			Debug.Log(scaleTo);
 			if (scaleTo >= 1f)
@@ -47,7 +47,7 @@ public class numberAnimation : MonoBehaviour
 			textField.transform.DOScale(1f, 0.1f).SetDelay(0.1f);
 			// Each step waits 0.5/toAdd seconds, so the whole count-up takes about half a second
 			// whatever toAdd is. A toAdd of zero or less runs no steps.
-			float delayNumber = 0.5f / (float)toAdd;
+			float delayNumber = 0.5f / toAdd;
 			yield return new WaitForSeconds(delayNumber);
 		}
 	}

@@ -39,7 +39,6 @@ public class promoController : MonoBehaviour
 	
 	public void openBigOffer()
 	{
-		bool showShopCTA = true;
 		BigPromoContainer.SetActive(true);
 		BigPromoContainerCanvas.DOFade(1f, 0.5f);
 		// Snaps to 1.2 instantly so the elastic tween below always springs down from the same
@@ -47,7 +46,7 @@ public class promoController : MonoBehaviour
 		BigPromoContainer.transform.DOScale(1.2f, 0f);
 		BigPromoContainer.transform.DOScale(1f, 1f).SetEase(Ease.OutElastic);
 		Go_ShopCTA.SetActive(false);
-		if (StaticPromo.ShopPromo == showShopCTA)
+		if (StaticPromo.ShopPromo)
 		{
 			Go_ShopCTA.SetActive(true);
 		}

@@ -46,8 +46,7 @@ public class spiralBlockClass: MonoBehaviour {
 		// isEnd stops further balls being counted after the burst, until init clears it.
 		if( coll.gameObject.tag == "ball" && !isEnd ) {
 			ballReceive++;
-			ballScript  ScriptBall ;
-			ScriptBall = coll.gameObject.GetComponent<ballScript>();
+			ballScript ScriptBall = coll.gameObject.GetComponent<ballScript>();
 			ScriptBall.suckBySpiral();
 			
 			updateBloack();
@@ -101,7 +100,6 @@ public class spiralBlockClass: MonoBehaviour {
 	public virtual void  spawnBalls (){
 		Rigidbody2D rb2d = null;
 		var randomDirection = new Vector2(); 
-		var directionPower = 0f;
 		
 		// One ball per needed ball, so a block needing 5 releases 5.
 		for (var  i= 0; i<ballneeded; i ++){
@@ -138,9 +136,8 @@ public class spiralBlockClass: MonoBehaviour {
 	/// </summary>
 	public virtual void  killMe (){
 		var bomb = PoolManager.Pools["objectPool"].Spawn("bomb");
-		var bombobj = bomb.gameObject;
 		
-		bombJS bomScript = (bombJS) bombobj.GetComponent("bombJS");
+		bombJS bomScript = (bombJS) bomb.gameObject.GetComponent("bombJS");
 		bomb.position = transform.position;
 		bomScript.boom();
 		transform.parent = StaticLocation.poolerGameObject.transform;

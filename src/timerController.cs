@@ -29,9 +29,7 @@ public class timerController : MonoBehaviour
 	/// </summary>
 	public void ResetTimer()
 	{
-		int setTimer;
-		setTimer = SetSecond;
-		TimerRunning.Resetit(setTimer);
+		TimerRunning.Resetit(SetSecond);
 	}
 
 	/// <summary>

@@ -37,7 +37,7 @@ public class wallBlockCollision : MonoBehaviour
 		Vector3 visualPosition = visual.position;
 		visualPosition.z = -5f;
 		visual.position = visualPosition;
-		visual.Rotate(new Vector3(0f, 0f, (float)angle));
+		visual.Rotate(new Vector3(0f, 0f, angle));
 	}
 
 	/// <summary>

@@ -30,9 +30,7 @@ public class wallCollision : MonoBehaviour
 		visual.Rotate(new Vector3(0f, 0f, angle));
 		
 		// Only x and y are taken from the contact; z stays as spawned.
-		visual.position = new Vector3(position.x, visual.position.y, visual.position.z);
-		
-		visual.position = new Vector3(visual.position.x, position.y, visual.position.z);
+		visual.position = new Vector3(position.x, position.y, visual.position.z);
 	}
 
 	public void OnCollisionEnter2D(Collision2D collision)
