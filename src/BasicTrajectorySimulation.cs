@@ -6,7 +6,7 @@ public class BasicTrajectorySimulation : MonoBehaviour
     /// Same plot as trajectoryPrediction: sub-step is fixedDeltaTime divided by velocity
     /// iterations.
     /// </summary>
-    public virtual Vector2[] retrunPlot(Rigidbody2D rigidbody, Vector2 pos, Vector2 velocity, int steps)
+    public virtual Vector2[] returnPlot(Rigidbody2D rigidbody, Vector2 pos, Vector2 velocity, int steps)
     {
         Vector2[] results = new Vector2[Mathf.Max(steps, 0)];
         float timestep = Time.fixedDeltaTime / Physics2D.velocityIterations;

@@ -140,7 +140,7 @@ public class BlockClass : MonoBehaviour
         // Colour steps are measured against baseBlockHP times maxMultiplier, not against this
         // block's starting HP.
         maxValue = StaticVariables.baseBlockHP * StaticRules.maxMultiplier;
-        updateBloack();
+        updateBlock();
         GlowSprite.DOFade(0, 0);
 
         //Tuto
@@ -156,7 +156,7 @@ public class BlockClass : MonoBehaviour
 
     }
 
-    public virtual void updateBloack()
+    public virtual void updateBlock()
     {
         num = HP.ToString();
         texField.SetText(num);
@@ -250,7 +250,7 @@ public class BlockClass : MonoBehaviour
             checkStarsAndfeeback();
             StartCoroutine(killMe());
         }
-        updateBloack();
+        updateBlock();
         GlowSprite.DOFade(0.9f, 0);
         GlowSprite.DOFade(0, 1);
         outlineImpact.DOScale(1.5f, 0);

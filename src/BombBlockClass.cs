@@ -124,11 +124,11 @@ public class BombBlockClass : MonoBehaviour
 		// The max for the steps is fixed at five times baseBlockHP instead of using
 		// StaticRules.maxMultiplier.
 		maxValue = StaticVariables.baseBlockHP * 5;
-		updateBloack();
+		updateBlock();
 		GlowSprite.DOFade(0, 0);
 	}
 
-	public virtual void updateBloack()
+	public virtual void updateBlock()
 	{
 		num = HP.ToString();
 		texField.SetText(num);
@@ -191,7 +191,7 @@ public class BombBlockClass : MonoBehaviour
 		// killMe clears isActive, so a bomb block already blown up sets off no further blast.
 		if (HP < 1 && isActive)
 			killMe();
-		updateBloack();
+		updateBlock();
 		GlowSprite.DOFade(0.9f, 0);
 		GlowSprite.DOFade(0, 1);
 	}

@@ -103,10 +103,10 @@ public class BossClass: MonoBehaviour {
 		isActive = true;
 		anim.SetBool("Play", true);
 		dommageText.DOFade(0,0);
-		updateBloack();
+		updateBlock();
 	}
 
-	public virtual void  updateBloack (){
+	public virtual void  updateBlock (){
 		texField.SetText(HP.ToString());
 	}
 	
@@ -146,7 +146,7 @@ public class BossClass: MonoBehaviour {
 		if (HP <1 && isActive){
 			StartCoroutine( killMe());
 		}
-		updateBloack();
+		updateBlock();
 	}
 
 	/// <summary>

@@ -78,20 +78,20 @@ public class ChestUI : MonoBehaviour
 	public string remoteChestOpenBottom;
 
 	/// <summary>
-	/// Picks sprites by loading "&lt;num&gt;Close", "&lt;num&gt;OpenTop" and
-	/// "&lt;num&gt;OpenBottom" from Resources. A missing asset yields null and leaves that image
-	/// blank. The per-name scales are all overridden by the final 0.65 scale.
+	/// Picks sprites by loading "&lt;chestType&gt;Close", "&lt;chestType&gt;OpenTop" and
+	/// "&lt;chestType&gt;OpenBottom" from Resources. A missing asset yields null and leaves that
+	/// image blank. The per-name scales are all overridden by the final 0.65 scale.
 	/// </summary>
-	public virtual void skinChest(string num)
+	public virtual void skinChest(string chestType)
 	{
-		if (num == "great") root.transform.DOScale(0.8f, 0);
-		if (num == "awesome") root.transform.DOScale(0.9f, 0);
-		if (num == "mindBlowing") root.transform.DOScale(1f, 0);
-		if (num == "star") root.transform.DOScale(0.8f, 0);
-		if (num == "PromoAwesome") root.transform.DOScale(0.7f, 0);
-		Sprite chestCloseS = (Sprite)Resources.Load(num + "Close", typeof(Sprite));
-		Sprite chestOpenTopS = (Sprite)Resources.Load(num + "OpenTop", typeof(Sprite));
-		Sprite chestOpenTopBottomS = (Sprite)Resources.Load(num + "OpenBottom", typeof(Sprite));
+		if (chestType == "great") root.transform.DOScale(0.8f, 0);
+		if (chestType == "awesome") root.transform.DOScale(0.9f, 0);
+		if (chestType == "mindBlowing") root.transform.DOScale(1f, 0);
+		if (chestType == "star") root.transform.DOScale(0.8f, 0);
+		if (chestType == "PromoAwesome") root.transform.DOScale(0.7f, 0);
+		Sprite chestCloseS = (Sprite)Resources.Load(chestType + "Close", typeof(Sprite));
+		Sprite chestOpenTopS = (Sprite)Resources.Load(chestType + "OpenTop", typeof(Sprite));
+		Sprite chestOpenTopBottomS = (Sprite)Resources.Load(chestType + "OpenBottom", typeof(Sprite));
 		chestCloseImg.sprite = chestCloseS;
 		chestOpenTopImg.sprite = chestOpenTopS;
 		chestOpenTopBottom.sprite = chestOpenTopBottomS;
@@ -102,14 +102,14 @@ public class ChestUI : MonoBehaviour
 	/// <summary>
 	/// Hides every part of the chest before reskinning, so a later open call decides what shows.
 	/// </summary>
-	public virtual void init(string num)
+	public virtual void init(string chestType)
 	{
 		openContainer.SetActive(false);
 		shadow.SetActive(false);
 		closeContainer.SetActive(false);
 		// All promo and currency pack names share the PromoAwesome art.
-		if (num == "awesome_offer" || num == "100gems" || num == "700gems" || num == "2000gems" || num == "5000gems" || num == "50000gold" || num == "150000gold") num = "PromoAwesome";
-		skinChest(num);
+		if (chestType == "awesome_offer" || chestType == "100gems" || chestType == "700gems" || chestType == "2000gems" || chestType == "5000gems" || chestType == "50000gold" || chestType == "150000gold") chestType = "PromoAwesome";
+		skinChest(chestType);
 	}
 
 	public virtual void openChestWinInGame()

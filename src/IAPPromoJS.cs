@@ -152,14 +152,14 @@ public class IAPPromoJS : MonoBehaviour
 		if (quelImg == ImgPromoWindow) ImgPromoWindow.color = new Color(ImgPromoWindow.color.r, ImgPromoWindow.color.g, ImgPromoWindow.color.b, 0);
 
 		// Télécharger l'image dans un objet WWW
-		WWW tempUrl = new WWW(path);
-		yield return tempUrl;
+		WWW www = new WWW(path);
+		yield return www;
 		
 		// Rend l'image visible
 		ImgPromoWindow.color = new Color(ImgPromoWindow.color.r, ImgPromoWindow.color.g, ImgPromoWindow.color.b, 1);
 		
 		// convertir la texture en Sprite et l'assigne à notre image.
-		Sprite tempSprite = Sprite.Create(tempUrl.texture,new Rect(0, 0, tempUrl.texture.width,tempUrl.texture.height),new Vector2(0.5f, 0.5f),100.0f);
+		Sprite tempSprite = Sprite.Create(www.texture,new Rect(0, 0, www.texture.width,www.texture.height),new Vector2(0.5f, 0.5f),100.0f);
 		
 		// Mettre le sprite sur notre image
 		quelImg.sprite = tempSprite;

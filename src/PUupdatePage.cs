@@ -208,7 +208,7 @@ public class PUupdatePage : MonoBehaviour
         }
         else
         {
-            unableBtn(CTAupgrade);
+            enableBtn(CTAupgrade);
             cardUpdatePrice = upgradePrice;
             cardDommageAfter = refLogic.powerUpRef.dommageAfterUpdate;
             cardCanUpdate = true;
@@ -220,13 +220,13 @@ public class PUupdatePage : MonoBehaviour
         if (refLogic.powerUpRef.cardAmount < 1)
             disableBtn(CTAuse);
         else
-            unableBtn(CTAuse);
+            enableBtn(CTAuse);
     }
     public virtual void disableBtn(UnityEngine.UI.Button btn)
     {
         btn.interactable = false;
     }
-    public virtual void unableBtn(UnityEngine.UI.Button btn)
+    public virtual void enableBtn(UnityEngine.UI.Button btn)
     {
         btn.interactable = true;
     }

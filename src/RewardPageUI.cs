@@ -21,7 +21,7 @@ public class RewardPageUI : MonoBehaviour
     {
         gameObject.SetActive(true);
         GO_advertCTA.SetActive(chestDef.addAdvertCTA);
-        chestUI.init(StaticVariables.CurrentChestNum);
+        chestUI.init(StaticVariables.CurrentChestType);
         StartCoroutine(showChest());
         // -1 marks a reward the chest does not hold.
         if (chestDef.GoldContaint != -1) StaticVariables.currentGold += chestDef.GoldContaint;

@@ -136,15 +136,15 @@ public class StaticPromo : MonoBehaviour
 			ImgPromoWindow.color = color;
 		}
 		
-		WWW tempUrl = new WWW(path);
+		WWW www = new WWW(path);
 		
-		yield return tempUrl;
+		yield return www;
 		
 		color = ImgPromoWindow.color;
 		color.a = 1f;
 		ImgPromoWindow.color = color;
 		// Pivot is the centre and 100 pixels per unit.
-		Sprite tempSprite = Sprite.Create(tempUrl.texture, new Rect(0f, 0f, tempUrl.texture.width, tempUrl.texture.height), new Vector2(0.5f, 0.5f), 100f);
+		Sprite tempSprite = Sprite.Create(www.texture, new Rect(0f, 0f, www.texture.width, www.texture.height), new Vector2(0.5f, 0.5f), 100f);
 		
 		quelImg.sprite = tempSprite;
 	}

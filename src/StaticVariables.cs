@@ -50,7 +50,7 @@ public class StaticVariables : MonoBehaviour
 	public static int TotalBallStrengh;
 	public static int currentLine;
 	public static int totalBlockIn;
-	public static string CurrentChestNum = "wood";
+	public static string CurrentChestType = "wood";
 	public static int lastLevelWin;
 	public static int StarCollected;
 	public static int tempStarCollected;

@@ -17,7 +17,7 @@ public class TutoController : MonoBehaviour
 
 
     public UnityEngine.UI.Button closeBtn;
-    Vector3 TargetTransform;
+    Vector3 TargetPosition;
     public static TutoController tuto;
     public static GameObject Go_tutorial;
     public static string currentTutorial;
@@ -27,10 +27,10 @@ public class TutoController : MonoBehaviour
     /// Requires Start to have run so tuto is set; an unknown key leaves the previous overlay in
     /// Go_tutorial and shows that again.
     /// </summary>
-    public static void showTutorial(string tutorial,Vector3 targetTransform)
+    public static void showTutorial(string tutorial,Vector3 targetPosition)
     {
 
-        tuto.TargetTransform = targetTransform;
+        tuto.TargetPosition = targetPosition;
         if (tutorial == "aim")
         {
             Go_tutorial = tuto.TUT_aim;
@@ -40,7 +40,7 @@ public class TutoController : MonoBehaviour
         {
             Go_tutorial = tuto.TUT_wall;
             // Overlays that point at something are moved to the target's screen position.
-            Go_tutorial.transform.position = Camera.main.WorldToScreenPoint(tuto.TargetTransform);
+            Go_tutorial.transform.position = Camera.main.WorldToScreenPoint(tuto.TargetPosition);
         }
         if (tutorial == "waves")
         {
@@ -51,29 +51,29 @@ public class TutoController : MonoBehaviour
         if (tutorial == "blockBomb")
         {
             Go_tutorial = tuto.TUT_bomb;
-            Go_tutorial.transform.position = Camera.main.WorldToScreenPoint(tuto.TargetTransform);
+            Go_tutorial.transform.position = Camera.main.WorldToScreenPoint(tuto.TargetPosition);
         }
         if (tutorial == "chest")
         {
             Go_tutorial = tuto.TUT_chest;
-            Debug.Log("/////////////////// chest position =" + tuto.TargetTransform);
-            Go_tutorial.transform.position = Camera.main.WorldToScreenPoint(tuto.TargetTransform);
-            Debug.Log(Camera.main.WorldToScreenPoint(tuto.TargetTransform));
+            Debug.Log("/////////////////// chest position =" + tuto.TargetPosition);
+            Go_tutorial.transform.position = Camera.main.WorldToScreenPoint(tuto.TargetPosition);
+            Debug.Log(Camera.main.WorldToScreenPoint(tuto.TargetPosition));
         }
         if (tutorial == "blockClose")
         {
             Go_tutorial = tuto.TUT_blocks;
-            Go_tutorial.transform.position = Camera.main.WorldToScreenPoint(tuto.TargetTransform);
+            Go_tutorial.transform.position = Camera.main.WorldToScreenPoint(tuto.TargetPosition);
         }
         if (tutorial == "blockWall")
         {
             Go_tutorial = tuto.TUT_wall;
-            Go_tutorial.transform.position = Camera.main.WorldToScreenPoint(tuto.TargetTransform);
+            Go_tutorial.transform.position = Camera.main.WorldToScreenPoint(tuto.TargetPosition);
         }
         if (tutorial == "shootingBlock")
         {
             Go_tutorial = tuto.TUT_shootingBlock;
-            Go_tutorial.transform.position = Camera.main.WorldToScreenPoint(tuto.TargetTransform);
+            Go_tutorial.transform.position = Camera.main.WorldToScreenPoint(tuto.TargetPosition);
         }
 
         Go_tutorial.SetActive(true);

@@ -140,7 +140,7 @@ public class chestDefinition : MonoBehaviour
 		averageCardAndBallLevel = StaticVariables.CalculateAverageCardLevel(useBall: true);
 		maxitem = 2;
 		minimumCardsType = 1;
-		StaticVariables.CurrentChestNum = Chesttype;
+		StaticVariables.CurrentChestType = Chesttype;
 		// The earlier value of 2 is overwritten here. The card-type ceiling becomes the number of
 		// unlocked front powers.
 		maxitem = TempToPickArrayFront.length;
@@ -209,7 +209,7 @@ public class chestDefinition : MonoBehaviour
 		}
 		if (Chesttype == "awesome")
 		{
-			StaticVariables.CurrentChestNum = "awesome";
+			StaticVariables.CurrentChestType = "awesome";
 			addAdvertCTA = false;
 			minimumCardsType = 4;
 			GoldContaint = UnityEngine.Random.Range(StaticRules.AwesomeMinGold, StaticRules.AwesomeMaxGold);
@@ -303,7 +303,7 @@ public class chestDefinition : MonoBehaviour
 	/// </summary>
 	public virtual void buildCard()
 	{
-		int cardAmounte = default(int);
+		int cardAmount = default(int);
 		if (maxTotalcardAmount > 0)
 		{
 			// The integer Range excludes maxitem, so there are at most maxitem-1 stacks. If
@@ -323,14 +323,14 @@ public class chestDefinition : MonoBehaviour
 				{
 					// For example, with 20 remaining this draws from 1 to 6 and rounds up to 1 to
 					// 6.
-					cardAmounte = (int)Mathf.Ceil(UnityEngine.Random.Range(1f, remainingAmount * 0.3f));
+					cardAmount = (int)Mathf.Ceil(UnityEngine.Random.Range(1f, remainingAmount * 0.3f));
 				}
 				if (j == i - 1f)
 				{
-					cardAmounte = remainingAmount;
+					cardAmount = remainingAmount;
 				}
-				createCard(cardAmounte);
-				remainingAmount -= cardAmounte;
+				createCard(cardAmount);
+				remainingAmount -= cardAmount;
 				j++;
 			}
 		}

@@ -100,11 +100,11 @@ public class chestInGame : MonoBehaviour
 		wall.SetActive(true);
 	}
 
-	public virtual void skinChest(string num)
+	public virtual void skinChest(string chestType)
 	{
 		// Loads the sprite named by the chest type with "Mini" appended from Resources.
-		Sprite sprite = (Sprite)Resources.Load(num + "Mini", typeof(Sprite));
-		Debug.Log("//////////////chest skinas " + num);
+		Sprite sprite = (Sprite)Resources.Load(chestType + "Mini", typeof(Sprite));
+		Debug.Log("//////////////chest skinas " + chestType);
 		ColorSprite.sprite = sprite;
 	}
 
@@ -127,17 +127,17 @@ public class chestInGame : MonoBehaviour
 			Vector3 position = new Vector3(base.gameObject.transform.position.x, base.gameObject.transform.position.y - 1f, 0f);
 			TutoController.showTutorial("chest", position);
 		}
-		skinChest(StaticVariables.CurrentChestNum);
+		skinChest(StaticVariables.CurrentChestType);
 		anim.SetBool("Play", value: true);
 		isActive = true;
 		dommageText.DOFade(0f, 0f);
 		// The colour range is set to twice the starting HP.
 		maxValue = HP * 2;
-		updateBloack();
+		updateBlock();
 		GlowSprite.DOFade(0f, 0f);
 	}
 
-	public virtual void updateBloack()
+	public virtual void updateBlock()
 	{
 		texField.SetText(HP.ToString());
 	}
@@ -178,7 +178,7 @@ public class chestInGame : MonoBehaviour
 			StaticLocation.UiprogressInGame.SendMessage("openChestWinInGame");
 			StartCoroutine(killMe());
 		}
-		updateBloack();
+		updateBlock();
 		GlowSprite.DOFade(0.9f, 0f);
 		GlowSprite.DOFade(0f, 1f);
 	}

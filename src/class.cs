@@ -294,7 +294,7 @@ public class StaticURLs : MonoBehaviour {
 	static public Sprite chestOpenBottom;
 
 	static public void initLoadingExtra() {
-		initDowload();
+		initDownload();
 	}
 
 
@@ -313,14 +313,14 @@ public class StaticURLs : MonoBehaviour {
 			connection = true;
 			// Remote chest images load only after the connectivity check got a response without
 			// error.
-			initDowload();
+			initDownload();
 		}
 
 		Debug.Log("////////////////////connection From loading ="+connection);
 	}
 
 
-	static public void initDowload() {
+	static public void initDownload() {
 
 		string tempURLremoteChestClose =  RemoteSettings.GetString("URL_remoteChestClose", "none");
 		string tempURLremoteChestOpenTop = RemoteSettings.GetString("URL_remoteChestOpenTop", "none");
@@ -342,12 +342,12 @@ public class StaticURLs : MonoBehaviour {
 
 	static public IEnumerator loadImgInTexture(string path, System.Action<Sprite> quelImg) {
 
-		WWW tempUrl = new WWW(path);
+		WWW www = new WWW(path);
 
 		// Wait for download to complete
-		yield return tempUrl;
+		yield return www;
 		// Pivot at the centre, 100 pixels per unit, sized to the full downloaded texture.
-		Sprite tempSprite = Sprite.Create(tempUrl.texture,new Rect(0, 0, tempUrl.texture.width, tempUrl.texture.height), new Vector2(0.5f,0.5f), 100.0f);
+		Sprite tempSprite = Sprite.Create(www.texture,new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0.5f,0.5f), 100.0f);
 		// Hands the sprite to the caller's static; the pictures count as there once all three are.
 		quelImg(tempSprite);
 		havePicture = chestClose != null && chestOpenTop != null && chestOpenBottom != null;

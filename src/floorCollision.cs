@@ -31,7 +31,7 @@ public class floorCollision : MonoBehaviour
 
 	private int CollisionNeeded;
 
-	private int PUCollisionCoubt;
+	private int PUCollisionCount;
 
 	public virtual void Start()
 	{

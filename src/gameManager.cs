@@ -63,7 +63,7 @@ public class gameManager : MonoBehaviour
     public bool mouseIsOut;
 
     private Vector2 endPos;
-    private Vector2 worldPostionLauncher;
+    private Vector2 worldPositionLauncher;
     public LayerMask layerMask;
     public Color color1;
     public Color color2;
@@ -165,24 +165,24 @@ public class gameManager : MonoBehaviour
                 for (var a = 0; a < amountToCreate; a++) {
                     var position = Random.Range(0, arrayTile.length);
                     var asWall1 = StaticVariables.Percent(percentWall);
-                    var posInttile = (int) arrayTile[position];
+                    var posInTile = (int) arrayTile[position];
                     ObjInLigne objectLogic = null;
                     // The chest goes in the first slot of line floor(nbLine / 2) - 1. For example,
                     // maxLine 10 puts it in line 4. The first flag keeps it to one chest.
                     if ((currLigne == Mathf.Floor(nbLine/2) -1) && first != false) {
                         first = false;
-                        objectLogic = new ObjInLigne("chest", StaticVariables.baseChestHP, posInttile, asWall1);
+                        objectLogic = new ObjInLigne("chest", StaticVariables.baseChestHP, posInTile, asWall1);
                         // From here on, the rest of this line uses the chest HP instead of the
                         // block HP.
                         tempHP = StaticVariables.baseChestHP;
                     }else if (StaticVariables.Percent(percentBomb))
-                        objectLogic = new ObjInLigne("bombBlock", tempHP, posInttile, asWall1);
+                        objectLogic = new ObjInLigne("bombBlock", tempHP, posInTile, asWall1);
                     else if (StaticVariables.Percent(percentSpiral))
-                        objectLogic = new ObjInLigne("spiralBlock", tempHP, posInttile, asWall1);
+                        objectLogic = new ObjInLigne("spiralBlock", tempHP, posInTile, asWall1);
                     else if (StaticVariables.Percent(percentAsShooting))
-                        objectLogic = new ObjInLigne("shootingBlock", tempHP, posInttile, asWall1);
+                        objectLogic = new ObjInLigne("shootingBlock", tempHP, posInTile, asWall1);
                     else
-                        objectLogic = new ObjInLigne("Block",tempHP, posInttile, asWall1);
+                        objectLogic = new ObjInLigne("Block",tempHP, posInTile, asWall1);
 
                     arraySingleLine.Add(objectLogic);
                     // Removing the used column means no two objects in one line share a column.
@@ -463,7 +463,7 @@ public class gameManager : MonoBehaviour
             StartCoroutine(gameEnd());
         }
     }
-    public virtual void checkForEmpyBlocks()
+    public virtual void checkForEmptyBlocks()
     {
     }
 
@@ -965,6 +965,6 @@ public class gameManager : MonoBehaviour
 
     public virtual void Main()
     {
-        worldPostionLauncher = new Vector2(launcher.transform.position.x, launcher.transform.position.y);
+        worldPositionLauncher = new Vector2(launcher.transform.position.x, launcher.transform.position.y);
     }
 }

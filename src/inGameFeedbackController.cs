@@ -11,14 +11,14 @@ public class inGameFeedbackController : MonoBehaviour
 	public TextMeshProUGUI TXT_shadowText;	
 	public GameObject Go_starCounter;	
 	public TextMeshProUGUI TXT_starCounter;	
-	private flyingCurrency syrup;	
+	private flyingCurrency flyingCoins;	
 	private int amountCoins;	
 	private flyingCurrency flyingStars;
 	
 	// feedback container	
 	public virtual void  Start (){
 		// Stars use a 0.1 s delay and RandomSmall 1.1; coins use flyingCurrency defaults.
-		syrup = new flyingCurrency();
+		flyingCoins = new flyingCurrency();
 		flyingStars = new flyingCurrency();
 		flyingStars.TXT_counter = TXT_starCounter;
 		flyingStars.delay = 0.1f;
@@ -29,7 +29,7 @@ public class inGameFeedbackController : MonoBehaviour
 	public virtual void  Update (){}
 
 	public virtual void  giveCoins (){
-		syrup.init("Gold",amountCoins,Trans_containerVFX,Trans_StarFlying);
+		flyingCoins.init("Gold",amountCoins,Trans_containerVFX,Trans_StarFlying);
 		// Amount sets the gold credited, while amountCoins only sets how many coins fly, e.g. EPIC
 		// credits 50 gold but animates 10.
 		StaticVariables.currentGold+=Amount;

@@ -23,12 +23,12 @@ public class numberAnimation : MonoBehaviour
 		float scaleTo = default(float);
 		// The card target for the given level. The bar fill is the count divided by this target,
 		// capped at 1.
-		int currentLevelLocal = Convert.ToInt32(StaticVariables.CardPerlevelArray[currentLevel]);
+		int currentLevelAmount = Convert.ToInt32(StaticVariables.CardPerlevelArray[currentLevel]);
 		for (int i = 1; i < toAdd + 1; i++)
 		{
-			textField.SetText(from + i + "/" + currentLevelLocal);
+			textField.SetText(from + i + "/" + currentLevelAmount);
 			float fromForScale = from + i;
-			float currentLevelamountForScale = currentLevelLocal;
+			float currentLevelamountForScale = currentLevelAmount;
 			scaleTo = fromForScale / currentLevelamountForScale;
 			Debug.Log(scaleTo);
 			if (scaleTo >= 1f)

@@ -49,7 +49,7 @@ public class spiralBlockClass: MonoBehaviour {
 			ballScript ScriptBall = coll.gameObject.GetComponent<ballScript>();
 			ScriptBall.suckBySpiral();
 			
-			updateBloack();
+			updateBlock();
 		}
 	}	
 	public virtual void Start (){
@@ -65,7 +65,7 @@ public class spiralBlockClass: MonoBehaviour {
 
 	/// <summary>
 	/// ballneeded is copied from HP here, so HP must be set before init; an HP of zero or less ends
-	/// the block on the updateBloack call below.
+	/// the block on the updateBlock call below.
 	/// </summary>
 	public virtual void  init (){
 		isEnd=false;
@@ -77,11 +77,11 @@ public class spiralBlockClass: MonoBehaviour {
 		wall.SetActive(false);
 		if (asWall) activateWall();
 		warrningSprite.DOFade(0,0);
-		updateBloack();
+		updateBlock();
 		GlowSprite.DOFade(0,0);
 	}
 
-	public virtual void  updateBloack (){
+	public virtual void  updateBlock (){
 		// Snaps the glow to half alpha, then fades it out over 0.2 seconds as a per-ball flash.
 		GlowSprite.DOFade(.5f,0);
 		GlowSprite.DOFade(0,.2f);

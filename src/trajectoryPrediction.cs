@@ -6,7 +6,7 @@ public class trajectoryPrediction : MonoBehaviour
     /// Predicts future positions one physics sub-step apart, adding gravity to the step before
     /// moving.
     /// </summary>
-    public virtual Vector2[] retrunPlot(Rigidbody2D rigidbody,Vector2 pos, Vector2 velocity, int steps)
+    public virtual Vector2[] returnPlot(Rigidbody2D rigidbody,Vector2 pos, Vector2 velocity, int steps)
     {
         Vector2[] results = new Vector2[Mathf.Max(steps, 0)];
         // For example 0.02 s fixed step with 8 velocity iterations gives 0.0025 s per point.

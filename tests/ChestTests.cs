@@ -70,7 +70,7 @@ public class ChestTests
         StaticVariables.currentLevel = 10;
         free.BTN_cta.onClick.Invoke();
         Assert.False(free.BTN_cta.interactable);
-        Assert.Equal("daily", StaticVariables.CurrentChestNum);
+        Assert.Equal("daily", StaticVariables.CurrentChestType);
         Assert.InRange(StaticVariables.currentGold, 250, 339);
         Assert.Equal(1, StaticStats.chestOpen);
         Assert.Equal(sent, Scheduler.scheduled.Count);

@@ -20,7 +20,7 @@ public class LevelTests
     {
         var main = Play.StartLevel(1);
         Assert.False(main.homeUI.homepage.gameObject.activeSelf);
-        Assert.Equal("wood", StaticVariables.CurrentChestNum);
+        Assert.Equal("wood", StaticVariables.CurrentChestType);
         Assert.Equal(10, main.ballContainer.transform.childCount);
         Assert.All(main.ballContainer.transform.Cast<Transform>(), b => Assert.Equal(StaticVariables.ballOrigine, b.localPosition));
         Assert.Equal("x10", main.counterBalls.text);
@@ -198,7 +198,7 @@ public class LevelTests
         var step = Time.fixedDeltaTime / Physics2D.velocityIterations;
         var fall = Physics2D.gravity * step * step;
         var expected = new[] { new Vector2(1, 2) * step + fall, new Vector2(1, 2) * step * 2 + fall * 3 };
-        var plots = new[] { new trajectoryPrediction().retrunPlot(body, default, new Vector2(1, 2), 2), new BasicTrajectorySimulation().retrunPlot(body, default, new Vector2(1, 2), 2) };
+        var plots = new[] { new trajectoryPrediction().returnPlot(body, default, new Vector2(1, 2), 2), new BasicTrajectorySimulation().returnPlot(body, default, new Vector2(1, 2), 2) };
         Assert.All(plots, plot => Assert.True(plot.Length == 2 && plot[0] == expected[0] && plot[1] == expected[1]));
     }
 

@@ -137,7 +137,7 @@ public class PromoTests
         Assert.True(StaticURLs.havePicture);
         Assert.All(ChestPictures(), p => Assert.Equal(4, p.texture.width));
         NoChestPictures();
-        StaticURLs.initDowload();
+        StaticURLs.initDownload();
         Assert.False(StaticURLs.havePicture);
         Settle();
         Assert.True(StaticURLs.havePicture);

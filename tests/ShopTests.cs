@@ -59,7 +59,7 @@ public class ShopTests
         var (opened, balls) = (StaticStats.chestOpen, StaticVariables.currentBallAmount);
         desc.paid();
         Assert.True(main.UIrewardPage.gameObject.activeSelf);
-        Assert.Equal("awesome", StaticVariables.CurrentChestNum);
+        Assert.Equal("awesome", StaticVariables.CurrentChestType);
         Assert.Equal((100, 3000 + main.createChest.GoldContaint, balls + 7, opened + 1),
             (StaticVariables.currentGem, StaticVariables.currentGold, StaticVariables.currentBallAmount, StaticStats.chestOpen));
 
@@ -115,15 +115,15 @@ public class ShopTests
             Assert.Equal(10, Icons(gems.Trans_containerVFX) - flown);
 
             buttons[1].Purchase();
-            Assert.Equal(("great", opened + 1), (StaticVariables.CurrentChestNum, StaticStats.chestOpen));
+            Assert.Equal(("great", opened + 1), (StaticVariables.CurrentChestType, StaticStats.chestOpen));
             RemoteSettings.Set("PromoChestGems", 50);
             buttons[2].Purchase();
-            Assert.Equal(("awesome_offer", 750, opened + 2), (StaticVariables.CurrentChestNum, StaticVariables.currentGem, StaticStats.chestOpen));
+            Assert.Equal(("awesome_offer", 750, opened + 2), (StaticVariables.CurrentChestType, StaticVariables.currentGem, StaticStats.chestOpen));
 
             // The offer: its pack through the reward page, and the big offer closes.
             offer.promoControllerRef.BigPromoTotal.SetActive(true);
             buttons[3].Purchase();
-            Assert.Equal(("100gems", 950, opened + 3), (StaticVariables.CurrentChestNum, StaticVariables.currentGem, StaticStats.chestOpen));
+            Assert.Equal(("100gems", 950, opened + 3), (StaticVariables.CurrentChestType, StaticVariables.currentGem, StaticStats.chestOpen));
             Play.Seconds(0.3f);
             Assert.False(offer.promoControllerRef.BigPromoTotal.activeSelf);
 
