@@ -17,9 +17,9 @@ public class ProgressCurves : MonoBehaviour
         StaticVariables.CardPerlevelArray = new object[]{};
         StaticVariables.BallProgressionPrice = new object[]{};
         StaticVariables.DommagePerlevelArray = new object[]{};
-        int i = default(int);
-        int j = default(int);
-        int k = default(int);
+        int i = 0;
+        int j = 0;
+        int k = 0;
         // Values above 10 are floored to a multiple of ten, e.g. a curve value of 137.8 becomes
         // 137, then 130; values of 10 or less are kept as they are.
         for (i = 0; i < 100; i++) {

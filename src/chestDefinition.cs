@@ -303,7 +303,7 @@ public class chestDefinition : MonoBehaviour
 	/// </summary>
 	public virtual void buildCard()
 	{
-		int cardAmount = default(int);
+		int cardAmount = 0;
 		if (maxTotalcardAmount > 0)
 		{
 			// The integer Range excludes maxitem, so there are at most maxitem-1 stacks. If
@@ -398,7 +398,7 @@ public class chestDefinition : MonoBehaviour
 		StaticRules.getRules();
 		TempToPickArrayFront.Clear();
 		TempToPickArrayBack.Clear();
-		int i = default(int);
+		int i = 0;
 		for (i = 0; i < StaticVariables.powerFrontList.Count; i++)
 		{
 			StaticVariables.powerFrontList[i].isInChest = false;

@@ -124,11 +124,11 @@ public class chestInGame : MonoBehaviour
 		{
 			StaticVariables.Tuto_chest = 1;
 			PlayerPrefs.SetInt(StaticVariables.PrefTuto_chest, StaticVariables.Tuto_chest);
-			Vector3 position = new Vector3(base.gameObject.transform.position.x, base.gameObject.transform.position.y - 1f, 0f);
+			Vector3 position = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y - 1f, 0f);
 			TutoController.showTutorial("chest", position);
 		}
 		skinChest(StaticVariables.CurrentChestType);
-		anim.SetBool("Play", value: true);
+		anim.SetBool("Play", true);
 		isActive = true;
 		dommageText.DOFade(0f, 0f);
 		// The colour range is set to twice the starting HP.
@@ -148,16 +148,16 @@ public class chestInGame : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator killMe()
 	{
-		anim.SetBool("Play", value: false);
+		anim.SetBool("Play", false);
 		Transform bomb = PoolManager.Pools["objectPool"].Spawn("bomb");
 		bombJS bomScript = (bombJS)bomb.gameObject.GetComponent("bombJS");
-		bomb.position = base.transform.position;
+		bomb.position = transform.position;
 		bomScript.boom();
-		base.transform.parent = StaticLocation.poolerGameObject.transform;
+		transform.parent = StaticLocation.poolerGameObject.transform;
 		// Set to false before the yield.
 		isActive = false;
 		yield return new WaitForEndOfFrame();
-		PoolManager.Pools["objectPool"].Despawn(base.transform);
+		PoolManager.Pools["objectPool"].Despawn(transform);
 	}
 
 	/// <summary>

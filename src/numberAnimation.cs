@@ -20,7 +20,7 @@ public class numberAnimation : MonoBehaviour
 		startScale.x = 0f;
 		barreRect.localScale = startScale;
 		Debug.Log("animationStart");
-		float scaleTo = default(float);
+		float scaleTo = 0f;
 		// The card target for the given level. The bar fill is the count divided by this target,
 		// capped at 1.
 		int currentLevelAmount = Convert.ToInt32(StaticVariables.CardPerlevelArray[currentLevel]);

@@ -58,9 +58,9 @@ public class wallBlockCollision : MonoBehaviour
 		int count = contacts.Length;
 		while (index < count)
 		{
-			direction = collision.transform.position - base.transform.position;
+			direction = collision.transform.position - transform.position;
 			// Impacts in front of the wall's forward axis get angle 0, others 180.
-			if (Vector3.Dot(base.transform.forward, direction) > 0f)
+			if (Vector3.Dot(transform.forward, direction) > 0f)
 			{
 				visualCollision(contacts[index].point, 0);
 			}
